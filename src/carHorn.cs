@@ -1,0 +1,87 @@
+using UnityEngine;
+
+public class carHorn : MonoBehaviour {
+
+	public Transform myCar;
+
+	public LayerMask maskMe;
+
+	public int forwardLimit = 25;
+
+	public float leftDirection = -2.0f;
+
+	/// <summary>
+	/// Casts three rays ahead of the car and makes the first traffic car hit change lanes, then
+	/// plays the horn if sound is on.
+	/// </summary>
+	public void hornMe()
+	{
+		RaycastHit hit;
+		Vector3[] directList = new Vector3[3];
+		Vector3 normalize = myCar.forward.normalized;
+
+		// Absolute components decide whether the car mainly faces along z or x, so the side rays
+		// are offset on the cross axis.
+		normalize.x = (normalize.x < 0) ? normalize.x * -1 : normalize.x;
+		normalize.z = (normalize.z < 0) ? normalize.z * -1 : normalize.z;
+
+		Vector3 oneOne = myCar.forward;
+		Vector3 oneTwo = myCar.forward;
+		
+		if (normalize.z > 0 && normalize.x < normalize.z)
+		{
+			oneOne.x = oneOne.x + 0.1f;//right
+			oneTwo.x = oneTwo.x - 0.1f;//left
+			oneOne.z = myCar.forward.z;
+			oneTwo.z = myCar.forward.z;
+		}
+		else if (normalize.x > 0 && normalize.x >= normalize.z)
+		{
+			oneOne.z = oneOne.z + 0.1f;//right
+			oneTwo.z = oneTwo.z - 0.1f;//left
+			oneOne.x = myCar.forward.x;
+			oneTwo.x = myCar.forward.x;
+		}
+
+		// Ray length equals forwardLimit both as direction magnitude and max distance.
+		directList[0] = myCar.forward * forwardLimit;
+		directList[1] = oneOne * forwardLimit;
+		directList[2] = oneTwo * forwardLimit;
+
+		foreach (Vector3 direct in directList)
+		{
+			if (Physics.Raycast(myCar.transform.position, direct, out hit, (float)forwardLimit, maskMe) && hit.transform.tag == "TrafficCar")
+			{
+				hit.transform.GetComponent<carHornTrigger>().changeLane();
+				break;
+			}
+			else
+			{
+				Debug.DrawRay(myCar.transform.position, direct, Color.red, 5.0f);
+			}
+		}
+
+		if (PlayerPrefs.GetInt("soundSettings2") > 0)
+		{
+			this.GetComponent<AudioSource>().Play();
+		}
+	}
+
+	void Update()
+	{
+		if (myCar == null && InGameCarChooser.selectedCar != null)
+		{
+			myCar = InGameCarChooser.selectedCar.transform;
+		}
+	}
+
+	void Start()
+	{
+		if (PlayerPrefs.GetInt("soundSettings2") > 0)
+		{
+			// A setting of 100 gives volume 100/100/100*80 = 0.8.
+			this.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt("soundSettings2") / 100.0f / 100.0f * 80.0f;
+			this.GetComponent<AudioSource>().mute = false;
+		}	
+	}
+}
