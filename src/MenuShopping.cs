@@ -40,9 +40,8 @@ public class MenuShopping : MonoBehaviour {
 	public void discounter(){
 		if (discount > 0){
 			for (int a = 0; a < carSystem.Cars2.Length; a++){
-				// Integer division happens first, so a 250 price at 20% gives 250/100*80 = 160,
-				// not 200.
-				carSystem.Cars2[a].price = carSystem.Cars2[a].defaultPrice / 100 * (100 - discount);
+				// Multiplies before dividing, so a 250 price at 20% gives 250*80/100 = 200.
+				carSystem.Cars2[a].price = carSystem.Cars2[a].defaultPrice * (100 - discount) / 100;
 			}
 			discountImage.SetActive(true);
 			discountImage.GetComponentInChildren<Text>().text = "% "+discount;

@@ -29,9 +29,8 @@ public class PedestrianController : MonoBehaviour
 
     private void UpdateSpeed(out float carSpeed)
     {
-        // Rigidbody.velocity is in world space, so this is movement along world z, not the
-        // pedestrian's facing.
-        carSpeed = body.velocity.z;
+        // Rigidbody.velocity is in world space, so it is taken along the pedestrian's facing.
+        carSpeed = transform.InverseTransformDirection(body.velocity).z;
     }
 
     private void OnAIUpdate(float steering, float brake, float throttle, bool isUpSideDown)

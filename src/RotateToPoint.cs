@@ -58,6 +58,8 @@ public static RotateToPoint Instance { get; private set; }
 	/// </summary>
 	void Start () {
 		Instance = this;
+		// fixArrow reads wayText before the timer starts, so it is found while the arrow is active.
+		wayText = textureGameObject.GetComponentInChildren<wayTextures>();
 		arrowResize(0);
 		timeStart = false;
 		gameStart = false;

@@ -69,13 +69,12 @@ void Start(){}
 
 public void startAndCheck(){
 		controller = PlayerPrefs.GetInt("controllerSettings");
-		// Values derive from the current fields, so each call shifts them again. With defaults
-		// 200/250/200 the result is max 250, turn 200, release 230.
+		// Fixed values, so every call gives max 250, turn 200, release 230.
 		if(controller == 1){
 			UI_Element = controlOtherPad;
-			maximumSteeringAngle = arrowTurnSpeed;
-			arrowTurnSpeed = wheelReleasedSpeed;
-			wheelReleasedSpeed = wheelReleasedSpeed * 1.15f;
+			maximumSteeringAngle = 250f;
+			arrowTurnSpeed = 200f;
+			wheelReleasedSpeed = 230f;
 		}
 		else if(controller == 0){
 			UI_Element = otherPad;

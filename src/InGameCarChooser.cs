@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Driving scene: activates the car stored by selectCar in "SelectedCar" and hides the others.
+/// </summary>
+public class InGameCarChooser : MonoBehaviour {
+	public static GameObject selectedCar;
+	public static GameObject gameCamera;
+	public GameObject[] cars;
+	public GameObject gameCameraObject;
+
+	void Awake(){
+		gameCamera = gameCameraObject;
+		if (cars.Length == 0){
+			return;
+		}
+		int carNumber = Mathf.Clamp(PlayerPrefs.GetInt("SelectedCar"), 0, cars.Length - 1);
+		for (int i = 0; i < cars.Length; i++){
+			if (i != carNumber){
+				cars[i].SetActive(false);
+			}
+		}
+		cars[carNumber].SetActive(true);
+		selectedCar = cars[carNumber];
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The gold display on the top bar. pgoldCount is the gold the reward popup holds until collected.
+/// </summary>
+public class goldSystem : MonoBehaviour {
+	public Text goldText;
+	public int pgoldCount;
+
+	void OnEnable(){
+		showGold();
+	}
+
+	void Update(){
+		showGold();
+	}
+
+	public void updateGold(float amount){
+		PlayerPrefs.SetInt("PlayerGold", PlayerPrefs.GetInt("PlayerGold") + (int)amount);
+		showGold();
+	}
+
+	// The reward popup's collect button.
+	public void collectGold(){
+		updateGold(pgoldCount);
+		pgoldCount = 0;
+		if (saveGame.Instance != null){
+			saveGame.Save(false);
+		}
+		if (unityAdsME.Instance != null){
+			unityAdsME.getCoin(false);
+		}
+	}
+
+	void showGold(){
+		if (goldText == null){
+			goldText = GetComponentInChildren<Text>();
+		}
+		if (goldText != null){
+			goldText.text = PlayerPrefs.GetInt("PlayerGold").ToString();
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using MadLevelManager;
+
+/// <summary>
+/// Confirm panel for "Restart", "Exit" and "MainMenu"; menuName picks what yes does.
+/// </summary>
+public class mainMenuExit : MonoBehaviour {
+	public string menuName = "Exit";
+	public GameObject confirmPanel;
+
+	public void showMenu(){
+		panel().SetActive(true);
+	}
+
+	// Escape on the main menu page.
+	public void sendQuitGame(){
+		menuName = "Exit";
+		showMenu();
+	}
+
+	public void yesButton(){
+		if (menuName == "Restart"){
+			Time.timeScale = 1f;
+			MadLevel.LoadLevelByName(MadLevel.currentLevelName);
+		}else if (menuName == "Exit"){
+			PlayerPrefs.Save();
+			Application.Quit();
+		}else if (menuName == "MainMenu"){
+			Time.timeScale = 1f;
+			MadLevel.LoadLevelByName("MainMenu");
+		}
+	}
+
+	public void noButton(){
+		panel().SetActive(false);
+	}
+
+	GameObject panel(){
+		return confirmPanel != null ? confirmPanel : gameObject;
+	}
+}

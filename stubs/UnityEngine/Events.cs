@@ -1,0 +1,98 @@
+// Stand-in for the Unity engine's UnityEvent: runtime listeners plus the persistent calls the Inspector wires.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	/// <summary>An Inspector-wired call: a method by name on a target, with a fixed argument or none.</summary>
+	[Serializable]
+	public class PersistentCall
+	{
+		[SerializeField] Object m_Target;
+		[SerializeField] string m_MethodName;
+		[SerializeField] object m_Argument;
+
+		public PersistentCall() { }
+		public PersistentCall(Object target, string methodName, object argument = null) { m_Target = target; m_MethodName = methodName; m_Argument = argument; }
+		public Object target => m_Target;
+		public string methodName => m_MethodName;
+		public object argument => m_Argument;
+
+		/// <summary>
+		/// Calls the method by reflection; one taking a parameter gets the fixed argument if there is one, else
+		/// dynamicArgument (converted to the parameter's type). Nothing happens when the target is destroyed.
+		/// </summary>
+		public void Invoke(object dynamicArgument = null)
+		{
+			if (m_Target == null) return;
+			object arg = m_Argument ?? dynamicArgument;
+			var found = new List<MethodInfo>();
+			for (Type t = m_Target.GetType(); t != null; t = t.BaseType)
+				found.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.Where(m => m.Name == m_MethodName && m.GetParameters().Length <= 1));
+			MethodInfo method = found.OrderBy(m => m.GetParameters().Length == (arg != null ? 1 : 0) ? 0 : 1).FirstOrDefault();
+			if (method == null)
+			{
+				Debug.LogError("Persistent call " + m_MethodName + " not found on " + m_Target);
+				return;
+			}
+			ParameterInfo[] ps = method.GetParameters();
+			method.Invoke(m_Target, ps.Length == 0 ? null : new[] { Convert(arg, ps[0].ParameterType) });
+		}
+
+		static object Convert(object value, Type type)
+		{
+			if (value == null || type.IsInstanceOfType(value)) return value;
+			if (type.IsEnum) return Enum.Parse(type, value.ToString());
+			return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+		}
+	}
+
+	/// <summary>Invoke runs the persistent calls first, then the listeners; an exception in one is logged and the rest still run.</summary>
+	[Serializable]
+	public abstract class UnityEventBase
+	{
+		[SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+		[NonSerialized] internal List<Delegate> listeners = new List<Delegate>();
+
+		public IReadOnlyList<PersistentCall> PersistentCalls => m_PersistentCalls;
+		public void AddPersistentCall(Object target, string methodName, object argument = null) => m_PersistentCalls.Add(new PersistentCall(target, methodName, argument));
+		public int GetPersistentEventCount() => m_PersistentCalls.Count;
+		public void RemoveAllListeners() => listeners.Clear();
+
+		protected void Run(object arg, Action<Delegate> call)
+		{
+			foreach (PersistentCall p in m_PersistentCalls.ToList()) Guard(() => p.Invoke(arg));
+			foreach (Delegate d in listeners.ToList()) Guard(() => call(d));
+		}
+
+		static void Guard(Action action)
+		{
+			try { action(); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+			catch (Exception e) { Debug.LogException(e); }
+		}
+	}
+
+	[Serializable]
+	public class UnityEvent : UnityEventBase
+	{
+		public void AddListener(UnityAction call) => listeners.Add(call);
+		public void RemoveListener(UnityAction call) => listeners.Remove(call);
+		public void Invoke() => Run(null, d => ((UnityAction)d)());
+	}
+
+	[Serializable]
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+		public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
+		public void Invoke(T0 arg0) => Run(arg0, d => ((UnityAction<T0>)d)(arg0));
+	}
+}

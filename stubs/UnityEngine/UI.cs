@@ -1,0 +1,87 @@
+// Stand-in for the Unity engine's UnityEngine.UI: Text, Image, Button, Slider, Toggle, GridLayoutGroup and their bases.
+using System;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public class Graphic : MonoBehaviour
+	{
+		public Color color { get; set; } = Color.white;
+	}
+
+	public class Text : Graphic
+	{
+		public string text { get; set; } = "";
+		public Font font { get; set; }
+	}
+
+	public class Image : Graphic
+	{
+		float m_FillAmount = 1f;
+		public Sprite sprite { get; set; }
+		public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
+	}
+
+	public class Selectable : MonoBehaviour
+	{
+		public bool interactable { get; set; } = true;
+		public bool IsInteractable() => interactable;
+		public bool IsActive() => isActiveAndEnabled;
+	}
+
+	public class Button : Selectable
+	{
+		[Serializable] public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+		/// <summary>A tap: onClick runs when the button is active and interactable.</summary>
+		public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) onClick.Invoke(); }
+	}
+
+	public class Slider : Selectable
+	{
+		[Serializable] public class SliderEvent : UnityEvent<float> { }
+		float m_Value;
+		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+		public float minValue { get; set; }
+		public float maxValue { get; set; } = 1f;
+		public bool wholeNumbers { get; set; }
+		/// <summary>Clamped to minValue..maxValue; a change invokes onValueChanged.</summary>
+		public float value
+		{
+			get => m_Value;
+			set
+			{
+				float v = Mathf.Clamp(value, minValue, maxValue);
+				if (wholeNumbers) v = Mathf.Round(v);
+				if (v == m_Value) return;
+				m_Value = v;
+				onValueChanged.Invoke(v);
+			}
+		}
+	}
+
+	public class Toggle : Selectable
+	{
+		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
+		bool m_IsOn;
+		public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+		/// <summary>A change invokes onValueChanged.</summary>
+		public bool isOn
+		{
+			get => m_IsOn;
+			set
+			{
+				if (m_IsOn == value) return;
+				m_IsOn = value;
+				onValueChanged.Invoke(value);
+			}
+		}
+	}
+
+	public class GridLayoutGroup : MonoBehaviour
+	{
+		public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
+		public Vector2 spacing { get; set; }
+	}
+}
