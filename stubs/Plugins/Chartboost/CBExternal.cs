@@ -18,9 +18,5 @@ namespace ChartboostSDK
 			return initialized;
 		}
 
-		public static void Reset()
-		{
-			initialized = false;
-		}
 	}
 }

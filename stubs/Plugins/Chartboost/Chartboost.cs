@@ -1,4 +1,5 @@
-// Stand-in for the Chartboost ads SDK: caching always succeeds (raising didCache*), a shown ad
+// Stand-in for the Chartboost ads SDK: a cached ad is ready one second after it was asked for
+// (raising didCache* when it is first found ready), a shown ad
 // is watched to the end (didDisplay*, didComplete* for rewarded video, didClose*, didDismiss*),
 // showing with nothing cached raises didFailToLoad*. Each call prints one line.
 using System;
@@ -17,49 +18,22 @@ namespace ChartboostSDK
 		public static event Action<CBLocation> didCacheMoreApps, didDisplayMoreApps, didCloseMoreApps, didClickMoreApps;
 		public static event Action<CBLocation, CBImpressionError> didFailToLoadMoreApps;
 
-		// Cached ads, keyed "kind/location".
-		static readonly List<string> cached = new List<string>();
+		// Cached ads, keyed "kind/location", with the time each is ready.
+		static readonly Dictionary<string, float> cached = new Dictionary<string, float>();
 		static bool autoCache;
-
-		public static void Reset()
-		{
-			cached.Clear();
-			autoCache = false;
-			didCacheInterstitial = didDisplayInterstitial = didCloseInterstitial = didDismissInterstitial = null;
-			didFailToLoadInterstitial = null;
-			didCacheRewardedVideo = didDisplayRewardedVideo = didCloseRewardedVideo = didDismissRewardedVideo = null;
-			didCompleteRewardedVideo = null;
-			didFailToLoadRewardedVideo = null;
-			didCacheMoreApps = didDisplayMoreApps = didCloseMoreApps = didClickMoreApps = null;
-			didFailToLoadMoreApps = null;
-		}
 
 		public static void setAutoCacheAds(bool autoCacheAds)
 		{
 			autoCache = autoCacheAds;
 		}
 
-		public static bool hasInterstitial(CBLocation location) { return cached.Contains("Interstitial/" + location); }
-		public static bool hasRewardedVideo(CBLocation location) { return cached.Contains("RewardedVideo/" + location); }
-		public static bool hasMoreApps(CBLocation location) { return cached.Contains("MoreApps/" + location); }
+		public static bool hasInterstitial(CBLocation location) { return Ready("Interstitial", location, didCacheInterstitial); }
+		public static bool hasRewardedVideo(CBLocation location) { return Ready("RewardedVideo", location, didCacheRewardedVideo); }
+		public static bool hasMoreApps(CBLocation location) { return Ready("MoreApps", location, didCacheMoreApps); }
 
-		public static void cacheInterstitial(CBLocation location)
-		{
-			Cache("Interstitial", location);
-			Raise(didCacheInterstitial, location);
-		}
-
-		public static void cacheRewardedVideo(CBLocation location)
-		{
-			Cache("RewardedVideo", location);
-			Raise(didCacheRewardedVideo, location);
-		}
-
-		public static void cacheMoreApps(CBLocation location)
-		{
-			Cache("MoreApps", location);
-			Raise(didCacheMoreApps, location);
-		}
+		public static void cacheInterstitial(CBLocation location) { Cache("Interstitial", location); }
+		public static void cacheRewardedVideo(CBLocation location) { Cache("RewardedVideo", location); }
+		public static void cacheMoreApps(CBLocation location) { Cache("MoreApps", location); }
 
 		public static void showInterstitial(CBLocation location)
 		{
@@ -100,14 +74,27 @@ namespace ChartboostSDK
 
 		static void Cache(string kind, CBLocation location)
 		{
-			if (!cached.Contains(kind + "/" + location)) cached.Add(kind + "/" + location);
+			if (cached.ContainsKey(kind + "/" + location)) return;
+			cached[kind + "/" + location] = Time.unscaledTime + 1f;
 			Debug.Log("[Chartboost] cache" + kind + " " + location);
+		}
+
+		// An ad asked for is ready a second later; the first look that finds it ready raises didCache.
+		static bool Ready(string kind, CBLocation location, Action<CBLocation> didCache)
+		{
+			float readyAt;
+			if (!cached.TryGetValue(kind + "/" + location, out readyAt) || Time.unscaledTime < Math.Abs(readyAt)) return false;
+			if (readyAt > 0) {
+				cached[kind + "/" + location] = -readyAt;
+				Raise(didCache, location);
+			}
+			return true;
 		}
 
 		// Takes the cached ad for a show; false (and a printed line) when none is cached.
 		static bool Take(string kind, CBLocation location)
 		{
-			if (cached.Remove(kind + "/" + location)) {
+			if (Ready(kind, location, null) && cached.Remove(kind + "/" + location)) {
 				Debug.Log("[Chartboost] show" + kind + " " + location);
 				return true;
 			}

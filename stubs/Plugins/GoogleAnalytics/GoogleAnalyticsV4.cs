@@ -15,11 +15,6 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 
 	public List<string> queuedHits = new List<string>();
 
-	public static void Reset()
-	{
-		Dispatched.Clear();
-	}
-
 	public static GoogleAnalyticsV4 getInstance()
 	{
 		GoogleAnalyticsV4 found = FindObjectOfType(typeof(GoogleAnalyticsV4)) as GoogleAnalyticsV4;

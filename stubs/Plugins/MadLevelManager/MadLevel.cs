@@ -9,12 +9,6 @@ namespace MadLevelManager
 		public static string currentLevelName = "MainMenu";
 		public static string arguments = "";
 
-		public static void Reset()
-		{
-			currentLevelName = "MainMenu";
-			arguments = "";
-		}
-
 		public static void LoadLevelByName(string levelName)
 		{
 			TextAsset config = Resources.Load<TextAsset>("MadLevelConfiguration");

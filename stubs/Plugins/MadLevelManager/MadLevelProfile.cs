@@ -14,14 +14,6 @@ namespace MadLevelManager
 		static readonly List<string> completed = new List<string>();
 		static readonly Dictionary<string, bool> booleans = new Dictionary<string, bool>();
 
-		public static void Reset()
-		{
-			profile = "DefaultProfile";
-			loaded = false;
-			completed.Clear();
-			booleans.Clear();
-		}
-
 		public static void RegisterProfile(string profileName)
 		{
 			profile = profileName;

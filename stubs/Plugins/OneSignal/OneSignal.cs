@@ -11,11 +11,6 @@ public class OneSignal
 
 	public static readonly Dictionary<string, string> Tags = new Dictionary<string, string>();
 
-	public static void Reset()
-	{
-		Tags.Clear();
-	}
-
 	public static void SendTag(string tagName, string tagValue)
 	{
 		Tags[tagName] = tagValue;

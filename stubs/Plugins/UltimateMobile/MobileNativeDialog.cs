@@ -40,8 +40,4 @@ public class MobileNativeDialog
 		if (handler != null) handler(result);
 	}
 
-	public static void Reset()
-	{
-		Open = null;
-	}
 }

@@ -10,12 +10,6 @@ public static class UM_AdManager
 
 	static bool loaded;
 
-	public static void Reset()
-	{
-		loaded = false;
-		ResetActions();
-	}
-
 	public static void Init()
 	{
 		Debug.Log("[UM_AdManager] Init");

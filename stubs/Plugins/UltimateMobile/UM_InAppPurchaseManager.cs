@@ -41,13 +41,6 @@ public class UM_InAppPurchaseManager
 		}
 	}
 
-	public static void Reset()
-	{
-		current = null;
-		OnBillingConnectFinishedAction = null;
-		OnPurchaseFlowFinishedAction = null;
-	}
-
 	public bool IsInited { get; private set; }
 	public bool IsPurchasingAvailable { get; private set; }
 	public List<UM_InAppProduct> InAppProducts = new List<UM_InAppProduct>();

@@ -1,5 +1,5 @@
 // Stand-in for the Unity Ads SDK (UnityEngine.Advertisements): Initialize makes it initialized
-// and every zone ready; Show plays the ad to the end and reports ShowResult.Finished.
+// and every zone ready a second later; Show plays the ad to the end and reports ShowResult.Finished.
 using System;
 using UnityEngine;
 
@@ -20,21 +20,18 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		public static bool isInitialized { get; private set; }
-
-		public static void Reset()
-		{
-			isInitialized = false;
-		}
+		static float readyAt;
 
 		public static void Initialize(string gameId)
 		{
 			Debug.Log("[UnityAds] Initialize " + gameId);
+			if (!isInitialized) readyAt = Time.unscaledTime + 1f;
 			isInitialized = true;
 		}
 
 		public static bool IsReady(string zoneId)
 		{
-			return isInitialized;
+			return isInitialized && Time.unscaledTime >= readyAt;
 		}
 
 		public static void Show(string zoneId, ShowOptions options)

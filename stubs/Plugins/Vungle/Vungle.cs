@@ -1,4 +1,5 @@
-// Stand-in for the Vungle ads SDK: init caches an ad and raises onCachedAdAvailableEvent; playAd
+// Stand-in for the Vungle ads SDK: init asks for an ad, ready a second later; an init that finds it
+// ready raises onCachedAdAvailableEvent; playAd
 // plays it to the end (onAdStartedEvent, onAdViewedEvent(total, total), onAdEndedEvent).
 using System;
 using UnityEngine;
@@ -12,33 +13,24 @@ public static class Vungle
 	public static event Action<double, double> onAdViewedEvent;
 	public static event Action onCachedAdAvailableEvent;
 
-	static bool adAvailable;
-
-	public static void Reset()
-	{
-		adAvailable = false;
-		onAdStartedEvent = null;
-		onAdEndedEvent = null;
-		onAdViewedEvent = null;
-		onCachedAdAvailableEvent = null;
-	}
+	static float readyAt = -1f;
 
 	public static void init(string androidAppId, string iosAppId)
 	{
 		Debug.Log("[Vungle] init");
-		adAvailable = true;
+		if (readyAt < 0) readyAt = Time.unscaledTime + 1f;
 		Action cached = onCachedAdAvailableEvent;
-		if (cached != null) cached();
+		if (cached != null && isAdvertAvailable()) cached();
 	}
 
 	public static bool isAdvertAvailable()
 	{
-		return adAvailable;
+		return readyAt >= 0 && Time.unscaledTime >= readyAt;
 	}
 
 	public static void playAd()
 	{
-		if (!adAvailable) {
+		if (!isAdvertAvailable()) {
 			Debug.Log("[Vungle] playAd: no ad");
 			return;
 		}
