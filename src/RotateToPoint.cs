@@ -41,13 +41,15 @@ public static RotateToPoint Instance { get; private set; }
 	private Rigidbody fixBody;
 
 	void Awake(){
-		// In "ChildMode" the component disables itself before Start, so this object never assigns
-		// Instance and never resets the statics.
+		// fixArrow reads wayText before the timer starts, so it is found while the arrow is active.
+		wayText = textureGameObject.GetComponentInChildren<wayTextures>();
+		// In "ChildMode" the component disables itself before Start, so it never resets the statics;
+		// Instance is still assigned, because moveCamera's start goes through targetChange.
+		Instance = this;
 		if(MadLevelManager.MadLevel.arguments == "ChildMode"){
 			gameObject.GetComponent<RotateToPoint>().enabled = false;
 		}
 		else{
-			Instance = this;
 			notPauseScreen = true;
 		}
 	}
@@ -58,8 +60,6 @@ public static RotateToPoint Instance { get; private set; }
 	/// </summary>
 	void Start () {
 		Instance = this;
-		// fixArrow reads wayText before the timer starts, so it is found while the arrow is active.
-		wayText = textureGameObject.GetComponentInChildren<wayTextures>();
 		arrowResize(0);
 		timeStart = false;
 		gameStart = false;

@@ -43,14 +43,6 @@ public class demoWaypoint_Selecter : MonoBehaviour {
 			wayPointSystem = FindObjectOfType(typeof(wayPointSystem)) as wayPointSystem;
 		}
 		foreach (Transform checkPoint in checkPointList){
-			if (checkPoint == null){
-				continue;
-			}
-			// A checkpoint replaced by a later visit of its waypoint is being destroyed.
-			waypointSubs owner = checkPoint.parent != null ? checkPoint.parent.GetComponent<waypointSubs>() : null;
-			if (owner != null && owner.nowPrefab != checkPoint){
-				continue;
-			}
 			checkPoint.SetParent(wayPointSystem.transform, true);
 		}
 		wayPointSystem.GetTransforms();
