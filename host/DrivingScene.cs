@@ -170,6 +170,7 @@ namespace Host
 			wheel.otherPad = Ui("Wheel", controls);
 			wheel.otherPad.gameObject.AddComponent<Image>();
 			wheel.otherPad.position = new Vector3(300f, 300f, 0f);
+			wheel.UI_Element = wheel.otherPad;
 			wheel.controlOtherPad = Ui("Arrows", controls);
 			foreach (string side in new[] { "Left", "Right" })
 			{

@@ -97,6 +97,7 @@ namespace Host
 			Button free = Btn("FreeGold", ads, adsMe, "getFreeCoin");
 			adsMe.buttonTyper = (RectTransform)free.transform;
 			adsMe.getFree = Label("Text", free.gameObject);
+			free.gameObject.SetActive(false);
 			RectTransform popup = Ui("Popup", ads);
 			adsMe.popupTransform = popup;
 			adsMe.collectGoldText = Label("Message", popup.gameObject).transform;

@@ -224,7 +224,6 @@ public static RotateToPoint Instance { get; private set; }
 				if(!ingameMenus.GetComponent<Animator>().GetBool("timeOut")){
 					ingameMenus.GetComponentInChildren<InGameAdServices>().showMe = true;
 					damageTexter.text = damageString.Replace("xx", damageLeft.ToString());
-					timerTexter.text = timerString.Replace("xx", ((int)timeLeft).ToString());
 					ingameMenus.GetComponent<Animator>().SetBool("timeOut", true);
 				}
 			}
@@ -379,9 +378,10 @@ public static RotateToPoint Instance { get; private set; }
 			Invoke("animatorDisable", 0.2f);
 		}
 		int fCheckIndis = checkpointId+1;
-		// Reaching index totalTransforms ends the run and hands the remaining damage and time to
-		// scoring. Otherwise the next waypoint becomes the target and 20 s are added.
+		// Reaching index totalTransforms ends the run, stops the clock and hands the remaining
+		// damage and time to scoring. Otherwise the next waypoint becomes the target and 20 s are added.
 		if(fCheckIndis >= wayPointSystem.totalTransforms){
+			gameStart = false;
 			textureGameObject.SetActive(false);
 			timerTexter.transform.parent.gameObject.SetActive(false);
 			DamageLeftText.transform.parent.gameObject.SetActive(false);

@@ -23,6 +23,7 @@ namespace Tests
 			Directory.CreateDirectory(Folder);
 			Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Folder);
 			Console.SetOut(output);
+			EngineHost.Reset();
 			Restart();
 		}
 
@@ -31,7 +32,7 @@ namespace Tests
 		{
 			PlayerPrefs.Save();
 			UnityEngine.Random.seed = 7;
-			Game.Start();
+			Host.Game.Start();
 			return this;
 		}
 
@@ -41,7 +42,7 @@ namespace Tests
 		public Play Do(params string[] commands)
 		{
 			foreach (string command in commands)
-				Game.Execute(command);
+				Host.Game.Execute(command);
 			return this;
 		}
 

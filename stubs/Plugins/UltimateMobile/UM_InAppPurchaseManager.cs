@@ -1,5 +1,6 @@
 // Stand-in for Ultimate Mobile's in-app billing: the catalogue comes from products.txt beside the
-// assembly (Plugins/UltimateMobile/products.txt); Init connects at once. It answers unpaid: a
+// assembly (Plugins/UltimateMobile/products.txt); Init connects at once and reads the account's
+// inventory: products marked paid by then count as owned (restored purchases). It answers unpaid: a
 // purchase flow ends unsuccessful unless a test marked the product paid with MarkPaid.
 using System;
 using System.Collections.Generic;
@@ -55,6 +56,7 @@ public class UM_InAppPurchaseManager
 			IsInited = true;
 			IsPurchasingAvailable = true;
 		}
+		purchased.UnionWith(paid);
 		Debug.Log("[Billing] Init: connected, " + InAppProducts.Count + " products");
 		Action<UM_BillingConnectionResult> handler = OnBillingConnectFinishedAction;
 		if (handler != null) handler(new UM_BillingConnectionResult { isSuccess = true });
