@@ -1,5 +1,5 @@
 // Stand-in for the Traffic System package's lane navigation: lanes with waypoints and links to the
-// lanes beside them; LaneChange moves the car's current lane to the linked lane.
+// lanes beside them; LaneChange starts a move to the linked lane, which the next Update completes.
 using System;
 using UnityEngine;
 
@@ -24,16 +24,26 @@ public class TSNavigation : MonoBehaviour
 	public Lane[] lanes = new Lane[0];
 	public int currentLane;
 	public int currentWaypoint;
+	int nextLane = -1, nextWaypoint;
 
 	public void LaneChange(bool left)
 	{
+		if (nextLane >= 0) return;
 		Lane lane = lanes[currentLane];
 		int target = left ? lane.laneLinkLeft : lane.laneLinkRight;
 		if (target < 0 || target >= lanes.Length) return;
 		Point point = lane.points[currentWaypoint];
 		int waypoint = left ? point.leftParalelLaneIndex : point.rightParalelLaneIndex;
 		Debug.Log("[Traffic] " + name + " LaneChange " + (left ? "left" : "right") + ": lane " + currentLane + " -> " + target);
-		currentLane = target;
-		if (waypoint >= 0 && waypoint < lanes[target].points.Length) currentWaypoint = waypoint;
+		nextLane = target;
+		nextWaypoint = waypoint >= 0 && waypoint < lanes[target].points.Length ? waypoint : currentWaypoint;
+	}
+
+	void Update()
+	{
+		if (nextLane < 0) return;
+		currentLane = nextLane;
+		currentWaypoint = nextWaypoint;
+		nextLane = -1;
 	}
 }
