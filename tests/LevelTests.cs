@@ -172,14 +172,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void CrashWhileTheTimerRunsCostsDamage()
-		{
-			using var play = Start(new Play()).Do("crash 30", "frames 1");
-			Assert.Equal(70, RotateToPoint.damageLeft);
-			Assert.Equal("Damage Left : 70%", Label("HUD/DamagePanel/DamageText").text);
-		}
-
-		[Fact]
 		public void DamageRulesRaiseSmallHitsLimitBigOnesHalveInFreeModeAndChargeAnImpactOnce()
 		{
 			using var play = Start(new Play());
@@ -198,6 +190,7 @@ namespace Tests
 			RotateToPoint.damageLeft = 100;
 			play.Do("crash 30", "frames 1", "crash 30", "frames 1");
 			Assert.Equal(70, RotateToPoint.damageLeft);
+			Assert.Equal("Damage Left : 70%", Label("HUD/DamagePanel/DamageText").text);
 			play.Do("seconds 1", "load FreeModeTest", "frames 5", "trigger StartLine/Gate1", "seconds 1");
 			Assert.Equal(6, Lost(13));
 		}
