@@ -55,7 +55,7 @@ namespace Host
 					list.Clear();
 				else if (value is IDictionary dictionary)
 					dictionary.Clear();
-				else if (!entry.Key.IsInitOnly)
+				if (!entry.Key.IsInitOnly)
 					entry.Key.SetValue(null, value);
 			}
 		}
@@ -145,7 +145,7 @@ namespace Host
 
 		/// <summary>
 		/// A tap on a button, a slider moved to ARG or a toggle switched on: the persistent call
-		/// named METHOD on PATH runs, as the Inspector wired it.
+		/// named METHOD on PATH runs, as the Inspector wired it (with its fixed argument, else ARG).
 		/// </summary>
 		static void Click(GameObject go, string method, string argument)
 		{
@@ -163,18 +163,7 @@ namespace Host
 			else if (button != null && button.interactable)
 			{
 				foreach (var call in button.onClick.PersistentCalls.Where(c => c.methodName == method).ToList())
-				{
-					if (argument == null)
-					{
-						call.Invoke(null);
-					}
-					else
-					{
-						MethodInfo info = call.target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-						Type parameter = info.GetParameters()[0].ParameterType;
-						call.Invoke(Convert.ChangeType(argument, parameter, CultureInfo.InvariantCulture));
-					}
-				}
+					call.Invoke(argument);
 			}
 			else
 			{

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's Application, Time, Debug, Resources/TextAsset and SceneManager.
 using System;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -11,7 +10,6 @@ namespace UnityEngine
 		public static void LoadLevel(int index) => EngineHost.RequestLoad(index);
 		public static void LoadLevel(string name) => EngineHost.RequestLoad(name);
 		/// <summary>progress rises 0.1 a frame to 0.9, then the scene loads at the end of that frame.</summary>
-		public static AsyncOperation LoadLevelAsync(int index) => EngineHost.RequestAsync(index);
 		public static AsyncOperation LoadLevelAsync(string levelName) => EngineHost.RequestAsync(levelName);
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
@@ -36,11 +34,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double t, ut;
-		public static float time => (float)t;
 		public static float unscaledTime => (float)ut;
-		public static float realtimeSinceStartup => (float)ut;
 		public static float deltaTime { get; private set; } = 1f / 30f;
-		public static float fixedDeltaTime => deltaTime;
 		public static float unscaledDeltaTime => 1f / 30f;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
@@ -67,32 +62,24 @@ namespace UnityEngine
 	{
 		static string Text(object message) => message == null ? "Null" : message.ToString();
 		public static void Log(object message) => Console.WriteLine(Text(message));
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Console.WriteLine("Warning: " + Text(message));
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + Text(message));
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception exception) =>
 			Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message
 				+ (exception.TargetSite == null ? "" : " (at " + exception.TargetSite.DeclaringType?.Name + "." + exception.TargetSite.Name + ")"));
-		public static void LogException(Exception exception, Object context) => LogException(exception);
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true) { }
 	}
 
 	public class TextAsset : Object
 	{
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { this.text = text; }
 		public string text { get; }
-		public byte[] bytes => Encoding.UTF8.GetBytes(text);
 	}
 
 	/// <summary>Text assets only: Resources/NAME.txt (or .xml) beside the program; null when absent.</summary>
 	public static class Resources
 	{
 		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-		public static Object Load(string path) => Load(path, typeof(TextAsset));
 		public static Object Load(string path, Type type)
 		{
 			if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
@@ -108,16 +95,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
-	}
-
-	public static class SceneManager
-	{
-		public static Scene GetActiveScene() => new Scene { name = Application.loadedLevelName, buildIndex = Application.loadedLevel };
-		public static void LoadScene(int sceneBuildIndex) => Application.LoadLevel(sceneBuildIndex);
-		public static void LoadScene(string sceneName) => Application.LoadLevel(sceneName);
-	}
+	/// <summary>Empty: the scripts only name this namespace in a `using` line.</summary>
+	public static class SceneManager { }
 }

@@ -354,16 +354,10 @@ namespace UnityEngine
 		/// Object.Instantiate: the whole hierarchy copied, new components made by their constructors, serialized
 		/// fields copied with references inside the hierarchy pointed at the copies; Awake/OnEnable unless Building.
 		/// </summary>
-		internal static Object Clone(Object original, Vector3? position, Quaternion rotation)
+		internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.m_GameObject;
-			if (src is null)
-			{
-				Object o = original.CloneRaw();
-				o.name = original.name + "(Clone)";
-				return o;
-			}
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = CloneTree(src, null, map);
 			foreach (var pair in map.ToList())
@@ -373,11 +367,8 @@ namespace UnityEngine
 					Serializer.FillNulls(pair.Value);
 				}
 			copy.name = src.name + "(Clone)";
-			if (position.HasValue)
-			{
-				copy.m_Transform.position = position.Value;
-				copy.m_Transform.rotation = rotation;
-			}
+			copy.m_Transform.position = position;
+			copy.m_Transform.rotation = rotation;
 			Refresh(copy);
 			return map[original];
 		}

@@ -7,7 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
 	/// <summary>An Inspector-wired call: a method by name on a target, with a fixed argument or none.</summary>
@@ -20,9 +19,7 @@ namespace UnityEngine.Events
 
 		public PersistentCall() { }
 		public PersistentCall(Object target, string methodName, object argument = null) { m_Target = target; m_MethodName = methodName; m_Argument = argument; }
-		public Object target => m_Target;
 		public string methodName => m_MethodName;
-		public object argument => m_Argument;
 
 		/// <summary>
 		/// Calls the method by reflection; one taking a parameter gets the fixed argument if there is one, else
@@ -63,8 +60,6 @@ namespace UnityEngine.Events
 
 		public IReadOnlyList<PersistentCall> PersistentCalls => m_PersistentCalls;
 		public void AddPersistentCall(Object target, string methodName, object argument = null) => m_PersistentCalls.Add(new PersistentCall(target, methodName, argument));
-		public int GetPersistentEventCount() => m_PersistentCalls.Count;
-		public void RemoveAllListeners() => listeners.Clear();
 
 		protected void Run(object arg, Action<Delegate> call)
 		{
@@ -81,18 +76,12 @@ namespace UnityEngine.Events
 	}
 
 	[Serializable]
-	public class UnityEvent : UnityEventBase
-	{
-		public void AddListener(UnityAction call) => listeners.Add(call);
-		public void RemoveListener(UnityAction call) => listeners.Remove(call);
-		public void Invoke() => Run(null, d => ((UnityAction)d)());
-	}
+	public class UnityEvent : UnityEventBase { }
 
 	[Serializable]
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-		public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
 		public void Invoke(T0 arg0) => Run(arg0, d => ((UnityAction<T0>)d)(arg0));
 	}
 }

@@ -5,15 +5,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public sealed class GameObject : Object
 	{
 		internal Transform m_Transform;
 		internal readonly List<Component> comps = new List<Component>();
 		internal bool m_Active = true, m_Prefab, m_Persistent;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(typeof(Transform), null, name) { }
 		public GameObject(string name, params Type[] components)
 			: this(components.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform), null, name)
@@ -42,7 +39,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public bool activeSelf => m_Active;
 		public bool activeInHierarchy => m_Active && (m_Transform.m_Parent is null || m_Transform.m_Parent.m_GameObject.activeInHierarchy);
-		public bool CompareTag(string tag) => this.tag == tag;
 
 		public void SetActive(bool value)
 		{
@@ -58,14 +54,12 @@ namespace UnityEngine
 				if (c is T t) return t;
 			return default;
 		}
-		public Component GetComponent(Type type) => Check().comps.FirstOrDefault(type.IsInstanceOfType);
 		public T[] GetComponents<T>() => Check().comps.OfType<T>().ToArray();
 
 		/// <summary>Depth first from this object; inactive objects are skipped unless includeInactive.</summary>
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
 			EngineHost.Subtree(Check()).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.comps.OfType<T>()).ToArray();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-		public Component GetComponentInChildren(Type type) => GetComponentsInChildren<Component>().FirstOrDefault(type.IsInstanceOfType);
 
 		/// <summary>This object, then its parents; only active objects count.</summary>
 		public T GetComponentInParent<T>()
@@ -81,12 +75,6 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Check();
-			if (type == typeof(RectTransform))
-				return m_Transform as RectTransform ?? m_Transform.ToRect();
-			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (need != null && GetComponent(need) == null)
-						AddComponent(need);
 			Component c = EngineHost.Attach(this, type);
 			Serializer.FillNulls(c);
 			if (c is Behaviour b)
@@ -95,21 +83,19 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the method on every MonoBehaviour of this object (disabled ones too), as Unity does.</summary>
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, object value = null)
 		{
 			bool received = false;
 			if (activeInHierarchy)
 				foreach (MonoBehaviour mb in comps.OfType<MonoBehaviour>().ToArray())
 					received |= EngineHost.Send(mb, methodName, value, value != null);
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
 		/// <summary>An active object by name, or by path "a/b/c" (a leading "/" asks for a root).</summary>
 		public static GameObject Find(string name) => EngineHost.Find(name, false);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.SceneObjects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 	}
 }

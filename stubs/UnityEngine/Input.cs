@@ -44,20 +44,17 @@ namespace UnityEngine
 		public static int antiAliasing { get; set; }
 	}
 
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum DeviceOrientation { Unknown, LandscapeLeft = 3, LandscapeRight = 4 }
+	public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		LeftShift = 304, RightControl = 305, LeftControl = 306, Menu = 319
+		None = 0, Escape = 27,
+		A = 97, B = 98, G = 103, H = 104, R = 114, U = 117, Y = 121
 	}
 
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7, Layout = 8 }
+	public enum EventType { KeyDown = 4, KeyUp = 5 }
 
 	/// <summary>The IMGUI event; the host or a test sets current.</summary>
 	public class Event

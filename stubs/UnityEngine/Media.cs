@@ -1,47 +1,35 @@
 // Stand-in for the Unity engine's media and scene components: Animator, Animation, AudioSource, ParticleSystem, renderers and assets, Camera, Canvas, NavMeshAgent.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>Parameters only (no state machine); HasTrigger, TriggerCount and LastPlayed read back what scripts did.</summary>
+	/// <summary>Parameters only (no state machine); HasTrigger reads back what scripts did.</summary>
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 		readonly HashSet<string> triggers = new HashSet<string>();
-		readonly Dictionary<string, int> triggerCounts = new Dictionary<string, int>();
 
 		public float speed { get; set; } = 1f;
 		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
 		public void SetFloat(string name, float value) => floats[name] = value;
 		public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
-		public void SetInteger(string name, int value) => ints[name] = value;
-		public int GetInteger(string name) => ints.TryGetValue(name, out int v) ? v : 0;
-		public void SetTrigger(string name) { triggers.Add(name); triggerCounts[name] = TriggerCount(name) + 1; }
-		public void ResetTrigger(string name) => triggers.Remove(name);
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => LastPlayed = stateName;
+		public void SetTrigger(string name) { triggers.Add(name); }
+		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
 		/// <summary>Parameters and triggers back to their defaults.</summary>
-		public void Rebind() { bools.Clear(); floats.Clear(); ints.Clear(); triggers.Clear(); }
+		public void Rebind() { bools.Clear(); floats.Clear(); triggers.Clear(); }
 		public void StopPlayback() { }
 
 		/// <summary>Stand-in readback: the trigger is set and not reset since.</summary>
 		public bool HasTrigger(string name) => triggers.Contains(name);
-		/// <summary>Stand-in readback: how many times SetTrigger(name) was called.</summary>
-		public int TriggerCount(string name) => triggerCounts.TryGetValue(name, out int n) ? n : 0;
-		/// <summary>Stand-in readback: the state last given to Play.</summary>
-		public string LastPlayed { get; private set; }
 	}
 
 	public class Animation : Behaviour
 	{
 		public bool isPlaying { get; private set; }
-		/// <summary>Stand-in readback: the clip last given to Play.</summary>
-		public string LastPlayed { get; private set; }
 		public bool Play() { isPlaying = true; return true; }
-		public bool Play(string animation) { LastPlayed = animation; return Play(); }
+		public bool Play(string animation) => Play();
 		public void Stop() => isPlaying = false;
 	}
 
@@ -68,15 +56,8 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		[System.NonSerialized] bool ownMaterial;
 		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get; set; } = new Material();
-		/// <summary>As in Unity, the first read gives this renderer its own copy of the shared material.</summary>
-		public Material material
-		{
-			get { if (!ownMaterial) { sharedMaterial = new Material(sharedMaterial); ownMaterial = true; } return sharedMaterial; }
-			set { sharedMaterial = value; ownMaterial = true; }
-		}
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -84,29 +65,16 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		public Color color { get; set; } = Color.white;
-		public Material() { }
-		public Material(Material source)
-		{
-			name = source.name + " (Instance)";
-			color = source.color;
-			textures = new Dictionary<string, Texture>(source.textures);
-		}
-		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 		public void SetTexture(string propertyName, Texture texture) => textures[propertyName] = texture;
-		public Texture GetTexture(string propertyName) => textures.TryGetValue(propertyName, out Texture t) ? t : null;
 	}
 
 	public class Texture : Object { }
-	public class Texture2D : Texture { public Texture2D(int width, int height) { } }
 	public class Sprite : Object { }
 	public class Font : Object { }
 
 	public class Camera : Behaviour
 	{
 		public float depth { get; set; }
-		/// <summary>The first active, enabled camera tagged MainCamera.</summary>
-		public static Camera main => EngineHost.all.OfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && c.m_GameObject.tag == "MainCamera");
 		/// <summary>Plain: the point as given, offset by the camera's position.</summary>
 		public Vector3 ScreenToWorldPoint(Vector3 position) => position + transform.position;
 		public Vector3 WorldToScreenPoint(Vector3 position) => position - transform.position;

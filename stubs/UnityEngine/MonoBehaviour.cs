@@ -11,9 +11,7 @@ namespace UnityEngine
 	{
 		public void Invoke(string methodName, float time) => EngineHost.invokes.Add(new EngineHost.Invocation(this, methodName, time, -1f));
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.invokes.Add(new EngineHost.Invocation(this, methodName, time, repeatRate));
-		public void CancelInvoke() => EngineHost.invokes.RemoveAll(i => i.target == (object)this);
 		public void CancelInvoke(string methodName) => EngineHost.invokes.RemoveAll(i => i.target == (object)this && i.method == methodName);
-		public bool IsInvoking() => EngineHost.invokes.Any(i => i.target == (object)this);
 		public bool IsInvoking(string methodName) => EngineHost.invokes.Any(i => i.target == (object)this && i.method == methodName);
 
 		/// <summary>Runs the routine to its first yield now; it goes on in later frames while the object stays active.</summary>
@@ -29,9 +27,6 @@ namespace UnityEngine
 			co.Step();
 			return co;
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in EngineHost.coroutines) if (c.owner == (object)this) c.done = true; }
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class YieldInstruction { }
@@ -91,21 +86,19 @@ namespace UnityEngine
 	}
 
 	/// <summary>A real HTTP GET, running while frames go on.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 		readonly Task<string> task;
-		public WWW(string url) { this.url = url; task = Get(url); }
+		public WWW(string url) { task = Get(url); }
 		static async Task<string> Get(string url)
 		{
 			using HttpResponseMessage response = await http.GetAsync(url).ConfigureAwait(false);
 			response.EnsureSuccessStatusCode();
 			return await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 		}
-		public string url { get; }
 		public bool isDone => task.IsCompleted;
 		public string text => task.IsCompletedSuccessfully ? task.Result : "";
 		public string error => !task.IsCompleted || task.IsCompletedSuccessfully ? null : task.Exception?.GetBaseException().Message ?? "cancelled";
-		public void Dispose() { }
 	}
 }

@@ -11,14 +11,11 @@ namespace UnityEngine
 		public float radius { get; set; } = 0.5f;
 	}
 
-	public class BoxCollider : Collider { }
 	public class SphereCollider : Collider { }
-	public class MeshCollider : Collider { }
 
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
-		FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		FreezeRotation = 112
 	}
 
 	/// <summary>Data only: nothing integrates the velocity; the vehicle stand-ins move their transforms themselves.</summary>
@@ -27,18 +24,11 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; }
 		public Vector3 angularVelocity { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
-		public Vector3 centerOfMass { get; set; }
-		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; } = true;
-		public float mass { get; set; } = 1f;
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 	}
 
 	public struct LayerMask
 	{
 		int m_Mask;
-		public int value { get => m_Mask; set => m_Mask = value; }
 		public static implicit operator int(LayerMask mask) => mask.m_Mask;
 		public static implicit operator LayerMask(int mask) => new LayerMask { m_Mask = mask };
 	}
@@ -48,8 +38,6 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public Transform transform => collider is null ? null : collider.transform;
 		public float distance { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
 	}
 
 	public static class Physics
@@ -71,15 +59,11 @@ namespace UnityEngine
 				if (oc.sqrMagnitude <= r2 || disc < 0f) continue;
 				float d = -b - Mathf.Sqrt(disc);
 				if (d < 0f || d > maxDistance || (hit && d >= hitInfo.distance)) continue;
-				Vector3 point = origin + dir * d;
-				hitInfo = new RaycastHit { collider = c, distance = d, point = point, normal = (point - center).normalized };
+				hitInfo = new RaycastHit { collider = c, distance = d };
 				hit = true;
 			}
 			return hit;
 		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
-			Raycast(origin, direction, out _, maxDistance, layerMask);
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers) =>
 			Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);

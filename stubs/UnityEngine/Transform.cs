@@ -34,7 +34,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => m_Parent is null ? ls : Vector3.Scale(m_Parent.lossyScale, ls);
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -53,8 +52,6 @@ namespace UnityEngine
 		static float Div(float a, float b) => b == 0f ? 0f : a / b;
 		/// <summary>Turns by the Euler angles about the object's own axes.</summary>
 		public void Rotate(float xAngle, float yAngle, float zAngle) => lr = Quaternion.Normalized(lr * Quaternion.Euler(xAngle, yAngle, zAngle));
-		public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		/// <summary>Setting it keeps the world position, as SetParent(p) does.</summary>
@@ -95,25 +92,8 @@ namespace UnityEngine
 			else (m_GameObject.m_Prefab ? EngineHost.prefabs : EngineHost.roots).Add(m_GameObject);
 		}
 
-		/// <summary>Swaps this Transform for a RectTransform in place, as AddComponent&lt;RectTransform&gt; does.</summary>
-		internal RectTransform ToRect()
-		{
-			var rt = new RectTransform { lp = lp, lr = lr, ls = ls, m_Parent = m_Parent, m_Children = m_Children, m_GameObject = m_GameObject };
-			List<Transform> siblings = m_Parent is null ? null : m_Parent.m_Children;
-			if (siblings != null) siblings[siblings.IndexOf(this)] = rt;
-			foreach (Transform c in m_Children) c.m_Parent = rt;
-			m_GameObject.comps[m_GameObject.comps.IndexOf(this)] = rt;
-			int i = EngineHost.all.IndexOf(this);
-			if (i >= 0) EngineHost.all[i] = rt;
-			m_GameObject.m_Transform = rt;
-			m_Destroyed = true;
-			return rt;
-		}
-
-		public Transform root => m_Parent is null ? this : m_Parent.root;
 		public int childCount => m_Children.Count;
 		public Transform GetChild(int index) => m_Children[index];
-		public bool IsChildOf(Transform p) { for (Transform t = this; t is not null; t = t.m_Parent) if (t == p) return true; return false; }
 
 		/// <summary>A child by name or relative path "a/b", inactive ones included.</summary>
 		public Transform Find(string path)

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's UnityEngine.UI: Text, Image, Button, Slider, Toggle, GridLayoutGroup and their bases.
 using System;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -13,29 +12,22 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text { get; set; } = "";
-		public Font font { get; set; }
 	}
 
 	public class Image : Graphic
 	{
-		float m_FillAmount = 1f;
 		public Sprite sprite { get; set; }
-		public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
 	}
 
 	public class Selectable : MonoBehaviour
 	{
 		public bool interactable { get; set; } = true;
-		public bool IsInteractable() => interactable;
-		public bool IsActive() => isActiveAndEnabled;
 	}
 
 	public class Button : Selectable
 	{
 		[Serializable] public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-		/// <summary>A tap: onClick runs when the button is active and interactable.</summary>
-		public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) onClick.Invoke(); }
 	}
 
 	public class Slider : Selectable

@@ -21,7 +21,6 @@ namespace ChartboostSDK
 
 	public enum CBImpressionError
 	{
-		Internal,
 		NoAdFound
 	}
 }

@@ -15,13 +15,8 @@ public class MobileNativeDialog
 
 	public event Action<MNDialogResult> OnComplete;
 
-	public readonly string title;
-	public readonly string message;
-
 	public MobileNativeDialog(string title, string message)
 	{
-		this.title = title;
-		this.message = message;
 		Open = this;
 		Debug.Log("[Dialog] " + title + ": " + message + " (yes/no)");
 	}
