@@ -11,9 +11,7 @@ public class GuiClassLang : MonoBehaviour {
 	// Language button: 0 English, 1 Turkish.
 	public void setLanguage(int language){
 		PlayerPrefs.SetInt("Language", language);
-		if (mainLang.Instance != null){
-			mainLang.Instance.LoadLanguage();
-		}
+		mainLang.Instance.LoadLanguage();
 		MadLevel.LoadLevelByName("MainMenu");
 	}
 }

@@ -11,9 +11,6 @@ public class InGameCarChooser : MonoBehaviour {
 
 	void Awake(){
 		gameCamera = gameCameraObject;
-		if (cars.Length == 0){
-			return;
-		}
 		int carNumber = Mathf.Clamp(PlayerPrefs.GetInt("SelectedCar"), 0, cars.Length - 1);
 		for (int i = 0; i < cars.Length; i++){
 			if (i != carNumber){

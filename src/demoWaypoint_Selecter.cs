@@ -25,10 +25,7 @@ public class demoWaypoint_Selecter : MonoBehaviour {
 		foreach (waypointTyper typer in GetComponentsInChildren<waypointTyper>()){
 			typer.ReChange();
 		}
-		waypointSubs firstSegment = GetComponentInChildren<waypointSubs>();
-		if (firstSegment != null){
-			firstSegment.generatePrefab();
-		}
+		GetComponentInChildren<waypointSubs>().generatePrefab();
 	}
 
 	/// <summary>
@@ -39,9 +36,6 @@ public class demoWaypoint_Selecter : MonoBehaviour {
 			return;
 		}
 		finished = true;
-		if (wayPointSystem == null){
-			wayPointSystem = FindObjectOfType(typeof(wayPointSystem)) as wayPointSystem;
-		}
 		foreach (Transform checkPoint in checkPointList){
 			checkPoint.SetParent(wayPointSystem.transform, true);
 		}

@@ -25,20 +25,11 @@ public class goldSystem : MonoBehaviour {
 	public void collectGold(){
 		updateGold(pgoldCount);
 		pgoldCount = 0;
-		if (saveGame.Instance != null){
-			saveGame.Save(false);
-		}
-		if (unityAdsME.Instance != null){
-			unityAdsME.getCoin(false);
-		}
+		saveGame.Save(false);
+		unityAdsME.getCoin(false);
 	}
 
 	void showGold(){
-		if (goldText == null){
-			goldText = GetComponentInChildren<Text>();
-		}
-		if (goldText != null){
-			goldText.text = PlayerPrefs.GetInt("PlayerGold").ToString();
-		}
+		goldText.text = PlayerPrefs.GetInt("PlayerGold").ToString();
 	}
 }

@@ -9,7 +9,7 @@ public class mainMenuExit : MonoBehaviour {
 	public GameObject confirmPanel;
 
 	public void showMenu(){
-		panel().SetActive(true);
+		confirmPanel.SetActive(true);
 	}
 
 	// Escape on the main menu page.
@@ -32,10 +32,6 @@ public class mainMenuExit : MonoBehaviour {
 	}
 
 	public void noButton(){
-		panel().SetActive(false);
-	}
-
-	GameObject panel(){
-		return confirmPanel != null ? confirmPanel : gameObject;
+		confirmPanel.SetActive(false);
 	}
 }
