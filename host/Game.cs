@@ -33,7 +33,6 @@ namespace Host
 			EngineHost.RegisterScene(3, "Shop", MenuScenes.Shop);
 			EngineHost.RegisterScene(4, "Loading", MenuScenes.Loading);
 			EngineHost.RegisterScene(22, "Language", MenuScenes.Language);
-			EngineHost.FallbackScene = 2;
 			EngineHost.LoadScene(0);
 		}
 

@@ -9,9 +9,6 @@ public class EncryptedXmlSerializer {
 	public static string PrivateKey = string.Empty;
 
 	public static string EncryptData(string data){
-		if (string.IsNullOrEmpty(data)){
-			return string.Empty;
-		}
 		byte[] plain = Encoding.UTF8.GetBytes(data);
 		using (Aes aes = createAes()){
 			return Convert.ToBase64String(aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length));
@@ -19,9 +16,6 @@ public class EncryptedXmlSerializer {
 	}
 
 	public static string DecryptData(string data){
-		if (string.IsNullOrEmpty(data)){
-			return string.Empty;
-		}
 		byte[] cipher = Convert.FromBase64String(data);
 		using (Aes aes = createAes()){
 			return Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(cipher, 0, cipher.Length));
@@ -29,7 +23,7 @@ public class EncryptedXmlSerializer {
 	}
 
 	static Aes createAes(){
-		byte[] password = Encoding.UTF8.GetBytes(PrivateKey ?? string.Empty);
+		byte[] password = Encoding.UTF8.GetBytes(PrivateKey);
 		Aes aes = Aes.Create();
 		aes.Mode = CipherMode.CBC;
 		aes.Padding = PaddingMode.PKCS7;

@@ -11,7 +11,7 @@ public class InGameCarChooser : MonoBehaviour {
 
 	void Awake(){
 		gameCamera = gameCameraObject;
-		int carNumber = Mathf.Clamp(PlayerPrefs.GetInt("SelectedCar"), 0, cars.Length - 1);
+		int carNumber = PlayerPrefs.GetInt("SelectedCar");
 		for (int i = 0; i < cars.Length; i++){
 			if (i != carNumber){
 				cars[i].SetActive(false);

@@ -15,7 +15,6 @@ public class demoWaypoint_Selecter : MonoBehaviour {
 	public List<prefabDetail> rewardList;
 	public wayPointSystem wayPointSystem;
 	private bool generated;
-	private bool finished;
 
 	void Update(){
 		if (generated){
@@ -32,10 +31,6 @@ public class demoWaypoint_Selecter : MonoBehaviour {
 	/// Moves the checkpoints, in route order, under the wayPointSystem and numbers them there.
 	/// </summary>
 	public void finishHim(){
-		if (finished){
-			return;
-		}
-		finished = true;
 		foreach (Transform checkPoint in checkPointList){
 			checkPoint.SetParent(wayPointSystem.transform, true);
 		}

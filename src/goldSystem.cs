@@ -8,10 +8,6 @@ public class goldSystem : MonoBehaviour {
 	public Text goldText;
 	public int pgoldCount;
 
-	void OnEnable(){
-		showGold();
-	}
-
 	void Update(){
 		showGold();
 	}

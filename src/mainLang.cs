@@ -31,10 +31,6 @@ public class mainLang : MonoBehaviour {
 			return;
 		}
 		TextAsset file = Resources.Load<TextAsset>("Language_" + language);
-		if (file == null){
-			Debug.LogWarning("Language_" + language + " not found");
-			return;
-		}
 		XmlSerializer serializer = new XmlSerializer(typeof(List<TextFormater>));
 		List<TextFormater> entries = serializer.Deserialize(new StringReader(file.text)) as List<TextFormater>;
 		foreach (TextFormater entry in entries){

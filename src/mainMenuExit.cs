@@ -20,13 +20,11 @@ public class mainMenuExit : MonoBehaviour {
 
 	public void yesButton(){
 		if (menuName == "Restart"){
-			Time.timeScale = 1f;
 			MadLevel.LoadLevelByName(MadLevel.currentLevelName);
 		}else if (menuName == "Exit"){
 			PlayerPrefs.Save();
 			Application.Quit();
 		}else if (menuName == "MainMenu"){
-			Time.timeScale = 1f;
 			MadLevel.LoadLevelByName("MainMenu");
 		}
 	}

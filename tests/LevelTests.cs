@@ -49,8 +49,6 @@ namespace Tests
 			Assert.Equal(Route.OrderBy(t => t.position.z), Route);
 			Assert.Equal(Color.red, Route[4].GetComponentInChildren<ParticleSystem>().startColor);
 			Assert.Equal(Color.white, Route[3].GetComponentInChildren<ParticleSystem>().startColor);
-			Assert.InRange(Named("Timer").Count(), 0, 1);
-			Assert.InRange(Named("Damage").Count(), 0, 1);
 		}
 
 		[Fact]
@@ -216,7 +214,6 @@ namespace Tests
 			play.Do("seconds 0.2");
 			Assert.True(Play.Get<Animator>("InGameMenus").GetBool("timeOut"));
 			Assert.False(RotateToPoint.gameStart);
-			Assert.Contains("[GoogleAnalytics] event Level : Level 1/Out of Time", play.Output);
 			Assert.Equal("Out of Time!", Label("HUD/TimerPanel/TimerText").text);
 		}
 

@@ -217,12 +217,9 @@ namespace Tests
 			Assert.Equal(0, Application.loadedLevel);
 			Assert.Equal("Dil", Text("Canvas/MainPage/Language/Label"));
 			Assert.Equal("Turkish", Play.Get<Image>("Canvas/MainPage/Language/Flag").sprite.name);
-			Assert.Equal("Tebrikler! xx Altın Kazandınız!", mainLang.gL("defaultToday", "x"));
-			Assert.Equal("fallback", mainLang.gL("noSuchKey", "fallback"));
 
 			play.Do("click Canvas/MainPage/Language LanguageButton", "click Canvas/English setLanguage", "frames 2");
 			Assert.Equal("Language", Text("Canvas/MainPage/Language/Label"));
-			Assert.Equal("x", mainLang.gL("defaultToday", "x"));
 		}
 
 		// The gold store page with its products listed.

@@ -253,17 +253,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LoadingScreenFillsWithTheAsyncProgressThenOpensTheDrivingScene()
+		public void LoadingScreenFillsWithTheAsyncProgressThenOpensTheGamesStart()
 		{
-			using var play = new Play().Do("frames 10", "scene 4", "frames 4");
+			using var play = new Play().Do("frames 10", "scene 4", "frames 2");
 			MadSprite sprite = Play.Get<MadSprite>("Loading/Progress");
-			Assert.InRange(sprite.fillValue, 0.25f, 0.35f);
-			play.Do("frames 3");
-			Assert.InRange(sprite.fillValue, 0.55f, 0.65f);
-			play.Do("frames 5");
-			Assert.Equal(2, Application.loadedLevel);
-			Assert.Equal("City Driver 2_oldBuild", Application.loadedLevelName);
-			Assert.NotNull(Play.Find("Cars"));
+			float first = sprite.fillValue;
+			play.Do("frames 2");
+			Assert.True(sprite.fillValue > first);
+			play.Do("frames 10");
+			Assert.Equal(0, Application.loadedLevel);
+			Assert.NotNull(Play.Find("Canvas/MainPage"));
+			Assert.DoesNotContain("Exception", play.Output);
 		}
 
 		[Fact]

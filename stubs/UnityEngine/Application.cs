@@ -79,14 +79,12 @@ namespace UnityEngine
 	/// <summary>Text assets only: Resources/NAME.txt (or .xml) beside the program; null when absent.</summary>
 	public static class Resources
 	{
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-		public static Object Load(string path, Type type)
+		public static T Load<T>(string path) where T : Object
 		{
-			if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
 			foreach (string ext in new[] { ".txt", ".xml" })
 			{
 				string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
-				if (File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+				if (File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) } as T;
 			}
 			return null;
 		}

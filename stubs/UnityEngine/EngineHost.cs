@@ -28,8 +28,7 @@ namespace UnityEngine
 		static object pendingLoad, asyncTarget;
 		static AsyncOperation pendingAsync;
 
-		public static int FallbackScene { get; set; } = 2;
-		public static bool Building { get; private set; }
+		static bool Building { get; set; }
 		public static NetworkReachability Reachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool HasQuit { get; private set; }
 
@@ -45,7 +44,6 @@ namespace UnityEngine
 			roots.Clear(); prefabs.Clear(); all.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear(); destroyQueue.Clear();
 			pendingLoad = asyncTarget = null;
 			pendingAsync = null;
-			FallbackScene = 2;
 			Building = HasQuit = false;
 			Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Application.loadedLevel = 0;
@@ -63,13 +61,12 @@ namespace UnityEngine
 			else Debug.LogError("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings.");
 		}
 
-		/// <summary>A registered name, else the FallbackScene's builder under the name asked for.</summary>
+		/// <summary>A registered name, else scene 0, the game's start.</summary>
 		public static void LoadScene(string name)
 		{
 			foreach (var scene in scenes)
 				if (scene.Value.Key == name) { Load(scene.Key, name, scene.Value.Value); return; }
-			if (scenes.TryGetValue(FallbackScene, out var fallback)) Load(FallbackScene, name, fallback.Value);
-			else Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+			LoadScene(0);
 		}
 
 		static void Load(int index, string name, Action build)
@@ -186,7 +183,7 @@ namespace UnityEngine
 		public static void SetFocus(bool focus) => SendMessageToAll("OnApplicationFocus", focus);
 
 		/// <summary>The message to every awake behaviour of an active scene object.</summary>
-		public static void SendMessageToAll(string method, object arg)
+		static void SendMessageToAll(string method, object arg)
 		{
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.m_Awoken && !b.m_Destroyed && b.m_GameObject.activeInHierarchy) Send(b, method, arg, arg != null);

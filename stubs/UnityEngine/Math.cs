@@ -126,13 +126,12 @@ namespace UnityEngine
 			return m < 1e-6f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		public static Quaternion LookRotation(Vector3 forward)
 		{
 			forward = forward.normalized;
 			if (forward.sqrMagnitude < 1e-10f)
 				return identity;
-			Vector3 r = Vector3.Cross(upwards, forward);
+			Vector3 r = Vector3.Cross(Vector3.up, forward);
 			if (r.sqrMagnitude < 1e-10f)
 			{
 				r = Vector3.right - forward * forward.x;
@@ -209,7 +208,6 @@ namespace UnityEngine
 		public static float Asin(float f) => (float)Math.Asin(f);
 		public static float Acos(float f) => (float)Math.Acos(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-		public static float Round(float f) => (float)Math.Round(f);
 	}
 
 	public struct Color

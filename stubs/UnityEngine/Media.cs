@@ -95,7 +95,7 @@ namespace UnityEngine
 		public float acceleration { get; set; } = 8f;
 		public int avoidancePriority { get; set; } = 50;
 		public bool updatePosition { get; set; } = true;
-		public Vector3 destination { get => m_Destination; set => SetDestination(value); }
+		public Vector3 destination => m_Destination;
 		public Vector3 steeringTarget => hasPath ? m_Destination : transform.position;
 		public bool SetDestination(Vector3 target) { m_Destination = target; hasPath = true; return true; }
 		public void Stop() => stopped = true;

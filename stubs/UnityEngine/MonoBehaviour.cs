@@ -1,9 +1,7 @@
-// Stand-in for the Unity engine's MonoBehaviour: Invoke by method name on scaled time, coroutines, and what they wait on (WaitForSeconds, WWW, AsyncOperation).
+// Stand-in for the Unity engine's MonoBehaviour: Invoke by method name on scaled time, coroutines, and what they wait on (WaitForSeconds, AsyncOperation; WWW only compiles).
 using System;
 using System.Collections;
 using System.Linq;
-using System.Net.Http;
-using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -51,7 +49,6 @@ namespace UnityEngine
 		internal bool Ready => waitOn switch
 		{
 			Coroutine c => c.done,
-			WWW w => w.isDone,
 			AsyncOperation a => a.isDone,
 			_ => Time.frameCount > waitFrame && Time.t >= waitUntil - 1e-5,
 		};
@@ -75,7 +72,7 @@ namespace UnityEngine
 			waitUntil = 0;
 			if (current is WaitForSeconds s) waitUntil = Time.t + s.seconds;
 			else if (current is IEnumerator nested) waitOn = owner.StartCoroutine(nested);
-			else if (current is Coroutine || current is WWW || current is AsyncOperation) waitOn = current;
+			else if (current is Coroutine || current is AsyncOperation) waitOn = current;
 		}
 	}
 
@@ -85,20 +82,11 @@ namespace UnityEngine
 		public bool isDone { get; internal set; }
 	}
 
-	/// <summary>A real HTTP GET, running while frames go on.</summary>
+	/// <summary>Only what MenuShopping's unstarted web request compiles against; it makes no request.</summary>
 	public class WWW
 	{
-		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
-		readonly Task<string> task;
-		public WWW(string url) { task = Get(url); }
-		static async Task<string> Get(string url)
-		{
-			using HttpResponseMessage response = await http.GetAsync(url).ConfigureAwait(false);
-			response.EnsureSuccessStatusCode();
-			return await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-		}
-		public bool isDone => task.IsCompleted;
-		public string text => task.IsCompletedSuccessfully ? task.Result : "";
-		public string error => !task.IsCompleted || task.IsCompletedSuccessfully ? null : task.Exception?.GetBaseException().Message ?? "cancelled";
+		public WWW(string url) { }
+		public string text => "";
+		public string error => null;
 	}
 }

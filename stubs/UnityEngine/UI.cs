@@ -35,17 +35,14 @@ namespace UnityEngine.UI
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 		float m_Value;
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-		public float minValue { get; set; }
 		public float maxValue { get; set; } = 1f;
-		public bool wholeNumbers { get; set; }
-		/// <summary>Clamped to minValue..maxValue; a change invokes onValueChanged.</summary>
+		/// <summary>Clamped to 0..maxValue; a change invokes onValueChanged.</summary>
 		public float value
 		{
 			get => m_Value;
 			set
 			{
-				float v = Mathf.Clamp(value, minValue, maxValue);
-				if (wholeNumbers) v = Mathf.Round(v);
+				float v = Mathf.Clamp(value, 0f, maxValue);
 				if (v == m_Value) return;
 				m_Value = v;
 				onValueChanged.Invoke(v);

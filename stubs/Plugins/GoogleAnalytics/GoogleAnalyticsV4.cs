@@ -10,10 +10,10 @@ public static class Fields
 
 public class GoogleAnalyticsV4 : MonoBehaviour
 {
-	// Every hit dispatched since the last Reset, e.g. "RewardSystem/Gold/UnityAd/150".
+	// Every hit dispatched since the start, e.g. "RewardSystem/Gold/UnityAd/150".
 	public static readonly List<string> Dispatched = new List<string>();
 
-	public List<string> queuedHits = new List<string>();
+	readonly List<string> queuedHits = new List<string>();
 
 	public static GoogleAnalyticsV4 getInstance()
 	{

@@ -1,5 +1,5 @@
-// Stand-in for the OneSignal push SDK: SendTag/SendTags print the tags and keep them in the
-// static Tags table (what tests read); LOG_LEVEL and NotificationReceived for OneSignalPlatform.
+// Stand-in for the OneSignal push SDK: SendTag/SendTags print the tags; LOG_LEVEL and
+// NotificationReceived for OneSignalPlatform.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,11 +9,8 @@ public class OneSignal
 
 	public delegate void NotificationReceived(string message, Dictionary<string, object> additionalData, bool isActive);
 
-	public static readonly Dictionary<string, string> Tags = new Dictionary<string, string>();
-
 	public static void SendTag(string tagName, string tagValue)
 	{
-		Tags[tagName] = tagValue;
 		Debug.Log("[OneSignal] tag " + tagName + " = " + tagValue);
 	}
 

@@ -11,7 +11,7 @@ public enum MNDialogResult
 
 public class MobileNativeDialog
 {
-	public static MobileNativeDialog Open { get; private set; }
+	static MobileNativeDialog Open;
 
 	public event Action<MNDialogResult> OnComplete;
 

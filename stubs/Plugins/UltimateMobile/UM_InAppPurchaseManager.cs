@@ -76,7 +76,6 @@ public class UM_InAppPurchaseManager
 	public void Purchase(string productId)
 	{
 		UM_InAppProduct product = InAppProducts.Find(p => p.id == productId);
-		if (product == null) product = new UM_InAppProduct { id = productId, Title = productId, CurrencyCode = "", ActualPriceBrivalix = "" };
 		bool success = paid.Contains(productId);
 		if (success) purchased.Add(productId);
 		Debug.Log("[Billing] Purchase " + productId + ": " + (success ? "success" : "failed (unpaid)"));
