@@ -175,8 +175,12 @@ namespace Host
 			settings.soundSlider2 = Slide("Effects", panel, settings, "textUpdate2");
 			string[] controllers = { "Wheel", "Arrows", "Tilt" };
 			settings.controllerToogle = new Toggle[controllers.Length];
+			ToggleGroup group = panel.AddComponent<ToggleGroup>();
 			for (int i = 0; i < controllers.Length; i++)
+			{
 				settings.controllerToogle[i] = Tick(controllers[i], panel, settings, "changeController", i);
+				settings.controllerToogle[i].group = group;
+			}
 			Btn("Back", panel, settings, "Back");
 			return settings;
 		}

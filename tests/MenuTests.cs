@@ -91,12 +91,18 @@ namespace Tests
 			Assert.True(Play.Get<Toggle>(Set + "Arrows").isOn);
 
 			File.Delete(Path.Combine(play.Folder, "DefaultProfile.dat"));
+			foreach (var (toggle, controller) in new[] { ("Wheel", 0), ("Arrows", 1) })
+			{
+				play.Do("click " + Set + toggle + " changeController");
+				Assert.Equal(controller, PlayerPrefs.GetInt("controllerSettings"));
+			}
 			play.Do("click " + Set + "Music textUpdate 60.7", "click " + Set + "Effects textUpdate2 30", "click " + Set + "Tilt changeController");
 			Assert.Equal("Volume : %60", Text(Set + "MusicText"));
 			Assert.Equal("Volume : %30", Text(Set + "EffectsText"));
 			Assert.Equal(60, PlayerPrefs.GetInt("soundSettings"));
 			Assert.Equal(30, PlayerPrefs.GetInt("soundSettings2"));
 			Assert.Equal(2, PlayerPrefs.GetInt("controllerSettings"));
+			Assert.False(Play.Get<Toggle>(Set + "Arrows").isOn);
 
 			play.Do("click " + Set + "Back Back");
 			AudioSource music = Play.Get<AudioSource>("SoundChecker");
@@ -319,20 +325,24 @@ namespace Tests
 			play.Do("click AdsCanvas/FreeGold getFreeCoin");
 			Assert.True(PopupOpen);
 			Assert.Equal(1, PlayerPrefs.GetInt(counter));
+			Assert.Equal(new[] { "RewardSystem/Gold/" + network + "/0", "RewardSystem/Gold/" + network + "/150" }, GoogleAnalyticsV4.Dispatched.Where(h => h.StartsWith("RewardSystem")));
 			play.Do("click AdsCanvas/Popup/Collect collectGold");
 			Assert.Equal(gold + 150, PlayerGold);
 			Assert.False(PopupOpen);
 		}
 
 		[Fact]
-		public void DailyAdCapsStopOffersUntilANewDay()
+		public void NoVideoIsOfferedOfflineOrPastTheDailyCapsUntilANewDay()
 		{
 			using var play = OnlyNetwork("none");
 			Assert.Equal(typer.None, unityAdsME.Instance.adType);
 			Assert.False(Active("AdsCanvas/FreeGold"));
 
 			PlayerPrefs.SetInt("unityAdCount", 10);
-			play.Restart().Do("seconds 3");
+			play.Restart().Do("network off", "seconds 3");
+			Assert.Equal(typer.None, unityAdsME.Instance.adType);
+			Assert.False(Active("AdsCanvas/FreeGold"));
+			play.Do("network on", "seconds 3");
 			Assert.Equal(typer.UnityAd, unityAdsME.Instance.adType);
 
 			PlayerPrefs.SetString("dateTime", "01-01-2000");

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's UnityEngine.UI: Text, Image, Button, Slider, Toggle, GridLayoutGroup and their bases.
+// Stand-in for the Unity engine's UnityEngine.UI: Text, Image, Button, Slider, Toggle, ToggleGroup, GridLayoutGroup and their bases.
 using System;
+using System.Collections.Generic;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -54,18 +55,32 @@ namespace UnityEngine.UI
 	{
 		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
 		bool m_IsOn;
+		ToggleGroup m_Group;
 		public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-		/// <summary>A change invokes onValueChanged.</summary>
+		public ToggleGroup group
+		{
+			get => m_Group;
+			set { m_Group?.toggles.Remove(this); m_Group = value; m_Group?.toggles.Add(this); }
+		}
+		/// <summary>A change invokes onValueChanged; turning on first turns the group's other toggles off.</summary>
 		public bool isOn
 		{
 			get => m_IsOn;
 			set
 			{
 				if (m_IsOn == value) return;
+				if (value && m_Group != null)
+					foreach (Toggle other in m_Group.toggles.ToArray())
+						if (other != this) other.isOn = false;
 				m_IsOn = value;
 				onValueChanged.Invoke(value);
 			}
 		}
+	}
+
+	public class ToggleGroup : MonoBehaviour
+	{
+		internal readonly List<Toggle> toggles = new List<Toggle>();
 	}
 
 	public class GridLayoutGroup : MonoBehaviour

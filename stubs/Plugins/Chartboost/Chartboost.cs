@@ -1,6 +1,6 @@
 // Stand-in for the Chartboost ads SDK: a cached ad is ready one second after it was asked for
 // (raising didCache* when it is first found ready), a shown ad
-// is watched to the end (didDisplay*, didComplete* for rewarded video, didClose*, didDismiss*),
+// is watched to the end (didDisplay*, then on a later frame didComplete* for rewarded video, didClose*, didDismiss*),
 // showing with nothing cached raises didFailToLoad*. Each call prints one line.
 using System;
 using System.Collections.Generic;
@@ -42,8 +42,10 @@ namespace ChartboostSDK
 				return;
 			}
 			Raise(didDisplayInterstitial, location);
-			Raise(didCloseInterstitial, location);
-			Raise(didDismissInterstitial, location);
+			AdCallbacks.Later(() => {
+				Raise(didCloseInterstitial, location);
+				Raise(didDismissInterstitial, location);
+			});
 			if (autoCache && !hasInterstitial(location)) cacheInterstitial(location);
 		}
 
@@ -54,10 +56,12 @@ namespace ChartboostSDK
 				return;
 			}
 			Raise(didDisplayRewardedVideo, location);
-			Action<CBLocation, int> complete = didCompleteRewardedVideo;
-			if (complete != null) complete(location, 0);
-			Raise(didCloseRewardedVideo, location);
-			Raise(didDismissRewardedVideo, location);
+			AdCallbacks.Later(() => {
+				Action<CBLocation, int> complete = didCompleteRewardedVideo;
+				if (complete != null) complete(location, 0);
+				Raise(didCloseRewardedVideo, location);
+				Raise(didDismissRewardedVideo, location);
+			});
 			if (autoCache && !hasRewardedVideo(location)) cacheRewardedVideo(location);
 		}
 
@@ -68,7 +72,7 @@ namespace ChartboostSDK
 				return;
 			}
 			Raise(didDisplayMoreApps, location);
-			Raise(didCloseMoreApps, location);
+			AdCallbacks.Later(() => Raise(didCloseMoreApps, location));
 			if (autoCache && !hasMoreApps(location)) cacheMoreApps(location);
 		}
 

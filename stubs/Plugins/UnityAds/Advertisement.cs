@@ -1,5 +1,6 @@
 // Stand-in for the Unity Ads SDK (UnityEngine.Advertisements): Initialize makes it initialized
-// and every zone ready a second later; Show plays the ad to the end and reports ShowResult.Finished.
+// and every zone ready a second later; Show plays the ad to the end and reports ShowResult.Finished
+// on a later frame.
 using System;
 using UnityEngine;
 
@@ -38,7 +39,7 @@ namespace UnityEngine.Advertisements
 		{
 			ShowResult result = IsReady(zoneId) ? ShowResult.Finished : ShowResult.Failed;
 			Debug.Log("[UnityAds] Show " + zoneId + ": " + result);
-			if (options != null && options.resultCallback != null) options.resultCallback(result);
+			if (options != null && options.resultCallback != null) AdCallbacks.Later(() => options.resultCallback(result));
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Vungle ads SDK: init asks for an ad, ready a second later; an init that finds it
 // ready raises onCachedAdAvailableEvent; playAd
-// plays it to the end (onAdStartedEvent, onAdViewedEvent(total, total), onAdEndedEvent).
+// plays it to the end (onAdStartedEvent, then on a later frame onAdViewedEvent(total, total), onAdEndedEvent).
 using System;
 using UnityEngine;
 
@@ -37,9 +37,11 @@ public static class Vungle
 		Debug.Log("[Vungle] playAd");
 		Action started = onAdStartedEvent;
 		if (started != null) started();
-		Action<double, double> viewed = onAdViewedEvent;
-		if (viewed != null) viewed(AdLength, AdLength);
-		Action ended = onAdEndedEvent;
-		if (ended != null) ended();
+		AdCallbacks.Later(() => {
+			Action<double, double> viewed = onAdViewedEvent;
+			if (viewed != null) viewed(AdLength, AdLength);
+			Action ended = onAdEndedEvent;
+			if (ended != null) ended();
+		});
 	}
 }
