@@ -72,6 +72,16 @@ namespace Host
 			return go.AddComponent<Animator>();
 		}
 
+		/// <summary>An inactive panel under parent, shown while one of the bools of parent's Animator is true.</summary>
+		public static GameObject Panel(string name, GameObject parent, params string[] bools)
+		{
+			GameObject panel = Ui(name, parent, false).gameObject;
+			ShownByAnimator shown = parent.AddComponent<ShownByAnimator>();
+			shown.panel = panel;
+			shown.bools = bools;
+			return panel;
+		}
+
 		public static Collider Trigger(GameObject go, float radius)
 		{
 			Collider collider = go.AddComponent<SphereCollider>();

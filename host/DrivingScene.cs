@@ -48,7 +48,7 @@ namespace Host
 			Anim(menus);
 			scoreTips score = menus.AddComponent<scoreTips>();
 			InGameMenu inGameMenu = menus.AddComponent<InGameMenu>();
-			GameObject scorePanel = Go("ScorePanel", menus);
+			GameObject scorePanel = Panel("ScorePanel", menus, "finishedGame");
 			score.score3DText = (RectTransform)Label("Score", scorePanel).transform;
 			score.timer3DText = (RectTransform)Label("Time", scorePanel).transform;
 			score.gold3DText = (RectTransform)Label("Gold", scorePanel).transform;
@@ -71,12 +71,15 @@ namespace Host
 			InGameAdServices inGameAds = adServices.AddComponent<InGameAdServices>();
 			Btn("Watch", adServices, inGameAds, "getVideo");
 			Label("Offer", adServices, "Watch a video for gold");
-			GameObject pausePanel = Go("PausePanel", menus);
+			GameObject pausePanel = Panel("PausePanel", menus, "showPause");
 			Btn("Resume", pausePanel, inGameMenu, "Devam");
 			Btn("Restart", pausePanel, inGameMenu, "TekrarDene");
 			Btn("Exit", pausePanel, inGameMenu, "Cikis");
 			Btn("MainMenu", pausePanel, inGameMenu, "AnaMenu");
 			Btn("Settings", pausePanel, inGameMenu, "settingsMenu");
+			GameObject failPanel = Panel("FailPanel", menus, "damageLeft", "timeOut");
+			Btn("Restart", failPanel, inGameMenu, "TekrarDene");
+			Btn("MainMenu", failPanel, inGameMenu, "AnaMenu");
 			GameObject pauseButton = Ui("PauseButton", menus).gameObject;
 			pauseButton.AddComponent<Image>();
 			PauseButton pause = pauseButton.AddComponent<PauseButton>();

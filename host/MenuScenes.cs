@@ -98,10 +98,10 @@ namespace Host
 			adsMe.buttonTyper = (RectTransform)free.transform;
 			adsMe.getFree = Label("Text", free.gameObject);
 			free.gameObject.SetActive(false);
-			RectTransform popup = Ui("Popup", ads);
-			adsMe.popupTransform = popup;
-			adsMe.collectGoldText = Label("Message", popup.gameObject).transform;
-			Btn("Collect", popup.gameObject, gold, "collectGold");
+			GameObject popup = Panel("Popup", ads, "popupStatus");
+			adsMe.popupTransform = (RectTransform)popup.transform;
+			adsMe.collectGoldText = Label("Message", popup).transform;
+			Btn("Collect", popup, gold, "collectGold");
 			adsMe.moreApp = (RectTransform)Btn("MoreApps", ads, adsMe, "showMoreapp").transform;
 
 			GameObject save = Go("SaveGame");

@@ -148,9 +148,10 @@ namespace Tests
 				Assert.True(Route[i + 1].gameObject.activeSelf);
 			}
 			Assert.False(Play.Get<scoreTips>("InGameMenus").startCounter);
-			play.Do(Hit(Route.Count - 1));
+			Assert.False(Play.Find("InGameMenus/ScorePanel").activeSelf);
+			play.Do(Hit(Route.Count - 1), "frames 1");
 			Assert.True(Play.Get<scoreTips>("InGameMenus").startCounter);
-			Assert.True(Play.Get<Animator>("InGameMenus").GetBool("finishedGame"));
+			Assert.True(Play.Find("InGameMenus/ScorePanel").activeSelf);
 			Assert.False(Play.Find("HUD/TimerPanel").activeSelf);
 			play.Do("seconds 150");
 			Assert.False(Play.Get<Animator>("InGameMenus").GetBool("timeOut"));
@@ -200,10 +201,12 @@ namespace Tests
 			for (int i = 0; i < 4; i++)
 				play.Do("crash 30", "frames 1", "seconds 1");
 			Assert.Equal(0, RotateToPoint.damageLeft);
-			Assert.True(Play.Get<Animator>("InGameMenus").GetBool("damageLeft"));
 			Assert.False(RotateToPoint.gameStart);
 			Assert.False(Play.Get<Image>("InGameMenus/PauseButton").enabled);
 			Assert.Equal(0f, Time.timeScale);
+			play.Do("click InGameMenus/FailPanel/Restart TekrarDene", "click InGameMenus/ExitCanvas/Panel/Yes yesButton", "frames 5");
+			Assert.Equal(2, play.Output.Split("[MadLevel] load Level 1").Length - 1);
+			Assert.False(Play.Find("InGameMenus/FailPanel").activeSelf);
 		}
 
 		[Fact]
@@ -212,9 +215,10 @@ namespace Tests
 			using var play = Start(new Play()).Do("seconds 61.4");
 			Assert.True(RotateToPoint.gameStart);
 			play.Do("seconds 0.2");
-			Assert.True(Play.Get<Animator>("InGameMenus").GetBool("timeOut"));
 			Assert.False(RotateToPoint.gameStart);
 			Assert.Equal("Out of Time!", Label("HUD/TimerPanel/TimerText").text);
+			play.Do("click InGameMenus/FailPanel/MainMenu AnaMenu", "click InGameMenus/ExitCanvas/Panel/Yes yesButton");
+			Assert.Equal("MainMenu", Application.loadedLevelName);
 		}
 
 		[Fact]
@@ -328,17 +332,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PauseOffersAVideoThatPaysGold()
+		{
+			using var play = Start(new Play().Do("frames 10", "click AdsCanvas/Popup/Collect collectGold")).Do("seconds 6");
+			Assert.False(Play.Find("InGameMenus/AdServices/Watch").activeSelf);
+			play.Do("click InGameMenus/PauseButton Paused", "frames 1");
+			Assert.True(Play.Find("InGameMenus/AdServices/Watch").activeSelf);
+			int gold = PlayerPrefs.GetInt("PlayerGold");
+			play.Do("click InGameMenus/AdServices/Watch getVideo", "frames 1", "click AdsCanvas/Popup/Collect collectGold");
+			Assert.Equal(gold + 150, PlayerPrefs.GetInt("PlayerGold"));
+			Assert.False(Play.Find("InGameMenus/AdServices/Watch").activeSelf);
+		}
+
+		[Fact]
 		public void MenuConfirmsRestartReturnToTheMainMenuOrQuit()
 		{
 			using var play = Start(new Play());
 			GameObject panel = Play.Find("InGameMenus/ExitCanvas/Panel");
 			Text text = Label("InGameMenus/ExitCanvas/Panel/ConfirmText");
 			play.Do("click InGameMenus/PausePanel/MainMenu AnaMenu");
+			Assert.False(panel.activeSelf);
+			Assert.Contains("! no active object InGameMenus/PausePanel/MainMenu", play.Output);
+			play.Do("click InGameMenus/PauseButton Paused", "click InGameMenus/PausePanel/MainMenu AnaMenu");
 			Assert.True(panel.activeSelf);
 			Assert.Equal("Are you sure you want to return to the Main Menu?", text.text);
 			play.Do("click InGameMenus/ExitCanvas/Panel/No noButton");
 			Assert.False(panel.activeSelf);
-			play.Do("click InGameMenus/PauseButton Paused", "click InGameMenus/PausePanel/Restart TekrarDene");
+			play.Do("click InGameMenus/PausePanel/Restart TekrarDene");
 			Assert.Equal("Are you sure you want to Restart?", text.text);
 			play.Do("click InGameMenus/ExitCanvas/Panel/Yes yesButton", "frames 5");
 			Assert.Equal(1f, Time.timeScale);
@@ -347,7 +367,7 @@ namespace Tests
 			Start(play).Do("click InGameMenus/PauseButton Paused", "click InGameMenus/PausePanel/MainMenu AnaMenu", "click InGameMenus/ExitCanvas/Panel/Yes yesButton");
 			Assert.Equal("MainMenu", Application.loadedLevelName);
 			Assert.Equal(1f, Time.timeScale);
-			Start(play).Do("click InGameMenus/PausePanel/Exit Cikis");
+			Start(play).Do("click InGameMenus/PauseButton Paused", "click InGameMenus/PausePanel/Exit Cikis");
 			Assert.Equal("Do you really want to Exit ?", Label("InGameMenus/ExitCanvas/Panel/ConfirmText").text);
 			play.Do("click InGameMenus/ExitCanvas/Panel/Yes yesButton");
 			Assert.True(EngineHost.HasQuit);

@@ -39,6 +39,9 @@ namespace Tests
 			Assert.Equal(1000 + gift, PlayerGold);
 			Assert.Equal((1000 + gift).ToString(), Text(Gold));
 			Assert.False(PopupOpen);
+			play.Do("click AdsCanvas/Popup/Collect collectGold");
+			Assert.Equal(1000 + gift, PlayerGold);
+			Assert.Contains("! no active object AdsCanvas/Popup/Collect", play.Output);
 
 			play.Restart().Do("frames 10");
 			Assert.False(PopupOpen);
