@@ -103,21 +103,8 @@ namespace Tests
 		[Fact]
 		public void BrakeAndBackLightsFollowTheCarAndSirensAlternate()
 		{
-			using var play = new Play().Do("frames 10", "load Level 1", "frames 24");
-			carLightEffects lights = Play.Get<carLightEffects>("Cars/Car0");
-			GameObject brake = Play.Find("Cars/Car0/CarLight/BrakeLight"), back = Play.Find("Cars/Car0/CarLight/BackLight");
-			Assert.False(brake.activeSelf);
-			Assert.False(back.activeSelf);
-			lights.brakeMe = true;
-			play.Do("frames 1");
-			Assert.True(brake.activeSelf);
-			Assert.False(back.activeSelf);
-			lights.brakeMe = false;
-			lights.backMe = true;
-			play.Do("frames 1");
-			Assert.False(brake.activeSelf);
-			Assert.True(back.activeSelf);
-
+			using var play = Level();
+			play.Do("frames 19");
 			GameObject red = Play.Find("CopCar/RedLight"), blue = Play.Find("CopCar/BlueLight");
 			Assert.True(red.activeSelf && blue.activeSelf);
 			play.Do("frames 10");
@@ -129,6 +116,19 @@ namespace Tests
 			play.Do("frames 15");
 			Assert.True(blue.activeSelf);
 			Assert.False(red.activeSelf);
+
+			GameObject brake = Play.Find("Cars/Car0/CarLight/BrakeLight"), back = Play.Find("Cars/Car0/CarLight/BackLight");
+			Assert.False(brake.activeSelf);
+			Assert.False(back.activeSelf);
+			Start(play);
+			play.Do("down Controls/Gas 0 0", "seconds 1", "up Controls/Gas 0 0", "down Controls/Brake 0 0");
+			Assert.True(brake.activeSelf);
+			Assert.False(back.activeSelf);
+			play.Do("seconds 2");
+			Assert.True(back.activeSelf);
+			play.Do("up Controls/Brake 0 0");
+			Assert.False(brake.activeSelf);
+			Assert.True(back.activeSelf);
 		}
 
 		[Fact]

@@ -1,5 +1,6 @@
 // Stand-in for Edy's Vehicle Physics' car controller: plain kinematics. Each FixedUpdate
-// speed += (throttle - brake) * acceleration * dt (kept in 0..maxSpeed), the heading turns by
+// speed += (throttle - brake) * acceleration * dt (kept in -maxSpeed..maxSpeed: a brake held at a
+// standstill reverses), the heading turns by
 // steer * turnRate * dt, the car moves along its forward and a Rigidbody gets the matching velocity.
 using UnityEngine;
 
@@ -23,7 +24,7 @@ namespace EVP
 			RigidbodyPause pause = GetComponent<RigidbodyPause>();
 			if (pause != null && pause.pause) return;
 			float dt = Time.deltaTime;
-			speed = Mathf.Clamp(speed + (throttleInput - brakeInput) * acceleration * dt, 0f, maxSpeed);
+			speed = Mathf.Clamp(speed + (throttleInput - brakeInput) * acceleration * dt, -maxSpeed, maxSpeed);
 			transform.Rotate(0f, steerInput * turnRate * dt, 0f);
 			transform.position += transform.forward * speed * dt;
 			Rigidbody body = GetComponent<Rigidbody>();

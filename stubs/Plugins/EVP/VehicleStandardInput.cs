@@ -1,5 +1,6 @@
 // Stand-in for Edy's Vehicle Physics' input component: each FixedUpdate it hands the scene's
-// SteeringWheel value and gas/brake pedals to the VehicleController; m_doReset sets the car upright.
+// SteeringWheel value and gas/brake pedals to the VehicleController and turns carLightEffects'
+// brake light on while braking, its reverse light while the car moves backwards; m_doReset sets the car upright.
 using UnityEngine;
 
 namespace EVP
@@ -23,6 +24,11 @@ namespace EVP
 				gasPad pad = (gasPad)found;
 				if (pad is brakePad) controller.brakeInput = pad.pedalHeld ? 1f : 0f;
 				else controller.throttleInput = pad.pedalHeld ? 1f : 0f;
+			}
+			carLightEffects lights = GetComponent<carLightEffects>();
+			if (lights != null) {
+				lights.brakeMe = controller.brakeInput > 0f;
+				lights.backMe = controller.speed < 0f;
 			}
 		}
 	}
