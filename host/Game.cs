@@ -103,6 +103,7 @@ namespace Host
 					break;
 				case "trigger": Find(args[0]).SendMessage("OnTriggerEnter", Player().GetComponent<Collider>()); break;
 				case "crash": Player().GetComponent<EVP.VehicleDamage>().totalDeform += Number(args[0]); break;
+				case "roll": Roll(Player().transform, Number(args[0])); break;
 				case "event": Find(args[0]).SendMessage(args[1]); break;
 				case "focus": EngineHost.SetFocus(bool.Parse(args[0])); break;
 				case "network": EngineHost.Reachability = args[0] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
@@ -135,6 +136,12 @@ namespace Host
 			if (go == null)
 				throw new ArgumentException("no active object " + path);
 			return go;
+		}
+
+		static void Roll(Transform car, float degrees)
+		{
+			Vector3 angles = car.eulerAngles;
+			car.eulerAngles = new Vector3(angles.x, angles.y, degrees);
 		}
 
 		static GameObject Player()
@@ -198,6 +205,11 @@ namespace Host
 			foreach (Component component in go.GetComponents<Component>())
 			{
 				Console.WriteLine("  " + component.GetType().Name);
+				if (component is Behaviour behaviour)
+					Console.WriteLine("    enabled = " + behaviour.enabled);
+				if (component is Animator animator)
+					foreach (string parameter in animator.Parameters)
+						Console.WriteLine("    " + parameter);
 				foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 					Console.WriteLine("    " + field.Name + " = " + Describe(field.GetValue(component)));
 			}

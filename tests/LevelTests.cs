@@ -202,7 +202,9 @@ namespace Tests
 				play.Do("crash 30", "frames 1", "seconds 1");
 			Assert.Equal(0, RotateToPoint.damageLeft);
 			Assert.False(RotateToPoint.gameStart);
-			Assert.False(Play.Get<Image>("InGameMenus/PauseButton").enabled);
+			play.Do("inspect InGameMenus", "inspect InGameMenus/PauseButton");
+			Assert.Contains("  Animator\n    enabled = True\n    damageLeft = True\n", play.Output.Replace("\r", ""));
+			Assert.Contains("  Image\n    enabled = False\n", play.Output.Replace("\r", ""));
 			Assert.Equal(0f, Time.timeScale);
 			play.Do("click InGameMenus/FailPanel/Restart TekrarDene", "click InGameMenus/ExitCanvas/Panel/Yes yesButton", "frames 5");
 			Assert.Equal(2, play.Output.Split("[MadLevel] load Level 1").Length - 1);
@@ -252,13 +254,9 @@ namespace Tests
 		{
 			using var play = Start(new Play());
 			Transform car = InGameCarChooser.selectedCar.transform;
-			car.rotation = Quaternion.Euler(0f, 0f, 60f);
-			play.Do("frames 1");
-			car.rotation = Quaternion.Euler(0f, 0f, 300f);
-			play.Do("frames 1");
+			play.Do("roll 60", "frames 1", "roll 300", "frames 1");
 			Assert.True(RotateToPoint.gameStart);
-			car.rotation = Quaternion.Euler(0f, 0f, 90f);
-			play.Do("frames 1");
+			play.Do("roll 90", "frames 1");
 			Assert.False(RotateToPoint.gameStart);
 			Assert.False(Play.Find("Controls/Gas").activeSelf);
 			play.Do("seconds 0.4");

@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine's media and scene components: Animator, Animation, AudioSource, ParticleSystem, renderers and assets, Camera, Canvas, NavMeshAgent.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>Parameters only (no state machine); HasTrigger reads back what scripts did.</summary>
+	/// <summary>Parameters only (no state machine); HasTrigger and Parameters read back what scripts did.</summary>
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
@@ -23,6 +24,11 @@ namespace UnityEngine
 
 		/// <summary>Stand-in readback: the trigger is set and not reset since.</summary>
 		public bool HasTrigger(string name) => triggers.Contains(name);
+
+		/// <summary>Stand-in readback: every parameter set so far as "name = value", then the triggers set.</summary>
+		public IEnumerable<string> Parameters => bools.Select(p => p.Key + " = " + p.Value)
+			.Concat(floats.Select(p => p.Key + " = " + p.Value.ToString(System.Globalization.CultureInfo.InvariantCulture)))
+			.Concat(triggers.Select(t => t + " (trigger)"));
 	}
 
 	public class Animation : Behaviour
