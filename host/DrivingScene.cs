@@ -8,7 +8,8 @@ namespace Host
 	/// <summary>
 	/// Scene 2, the driving scene of every level, free mode and child mode: the cars, the cameras,
 	/// the checkpoint route, the HUD, the in-game menus, the controls and a little traffic.
-	/// The cars start at the origin facing +z; the route runs ahead of them along z.
+	/// The cars start at the origin facing +z; the route runs ahead of them along z. Child mode, where
+	/// RotateToPoint disables itself, has no level-end tally and of the route only the start's target.
 	/// </summary>
 	static class DrivingScene
 	{
@@ -17,6 +18,8 @@ namespace Host
 
 		public static void Build()
 		{
+			bool childMode = MadLevelManager.MadLevel.arguments == "ChildMode";
+
 			// HUD
 			GameObject hud = Go("HUD");
 			hud.AddComponent<Canvas>();
@@ -46,15 +49,18 @@ namespace Host
 			// In-game menus
 			GameObject menus = Ui("InGameMenus", null).gameObject;
 			Anim(menus);
-			scoreTips score = menus.AddComponent<scoreTips>();
 			InGameMenu inGameMenu = menus.AddComponent<InGameMenu>();
-			GameObject scorePanel = Panel("ScorePanel", menus, "finishedGame");
-			score.score3DText = (RectTransform)Label("Score", scorePanel).transform;
-			score.timer3DText = (RectTransform)Label("Time", scorePanel).transform;
-			score.gold3DText = (RectTransform)Label("Gold", scorePanel).transform;
-			score.finishText = (RectTransform)Label("Finish", scorePanel).transform;
-			score.bonusComp = (RectTransform)Label("Bonus", scorePanel).transform;
-			score.buttons = Label("Text", Btn("NextLevel", scorePanel, score, "nextLevel").gameObject);
+			if (!childMode)
+			{
+				scoreTips score = menus.AddComponent<scoreTips>();
+				GameObject scorePanel = Panel("ScorePanel", menus, "finishedGame");
+				score.score3DText = (RectTransform)Label("Score", scorePanel).transform;
+				score.timer3DText = (RectTransform)Label("Time", scorePanel).transform;
+				score.gold3DText = (RectTransform)Label("Gold", scorePanel).transform;
+				score.finishText = (RectTransform)Label("Finish", scorePanel).transform;
+				score.bonusComp = (RectTransform)Label("Bonus", scorePanel).transform;
+				score.buttons = Label("Text", Btn("NextLevel", scorePanel, score, "nextLevel").gameObject);
+			}
 			GameObject exitCanvas = Ui("ExitCanvas", menus).gameObject;
 			mainMenuExit exit = exitCanvas.AddComponent<mainMenuExit>();
 			GameObject confirm = Go("Panel", exitCanvas, false);
@@ -131,7 +137,7 @@ namespace Host
 				bar.wheel2 = Go("WheelRight", car).AddComponent<TSSimpleCar_Wheel>();
 			}
 
-			Route();
+			Route(childMode);
 
 			// Intro camera and start canvas
 			GameObject intro = Go("IntroCamera", null, new Vector3(0f, 8f, -10f));
@@ -203,14 +209,16 @@ namespace Host
 
 		/// <summary>
 		/// The route generator over six segments with one fork (3 leads to 4a or 4b), the checkpoint
-		/// and reward prefabs, a gem and the wayPointSystem that numbers the checkpoints.
+		/// and reward prefabs, a gem and the wayPointSystem that numbers the checkpoints; in child
+		/// mode one checkpoint with no trigger, the intro's and start's target.
 		/// </summary>
-		static void Route()
+		static void Route(bool childMode)
 		{
 			GameObject checkpoint = EngineHost.MakePrefab(Go("Checkpoint"));
 			checkpoint.layer = CheckpointLayer;
 			checkpoint.AddComponent<MeshRenderer>();
-			Trigger(checkpoint, 3f);
+			if (!childMode)
+				Trigger(checkpoint, 3f);
 			checkpoint.AddComponent<playDisabler>();
 			Go("Particles", checkpoint).AddComponent<ParticleSystem>();
 
@@ -222,7 +230,7 @@ namespace Host
 			route.AddComponent<demoWaypoint>().prefabSelect = checkpoint.transform;
 			GameObject selecterObject = Go("Selecter", route);
 			demoWaypoint_Selecter selecter = selecterObject.AddComponent<demoWaypoint_Selecter>();
-			selecter.waypointCount = 10;
+			selecter.waypointCount = childMode ? 1 : 10;
 			selecter.wayPointSystem = system;
 			selecter.rewardPrefabs = new Transform[] { RewardPrefab("TimerReward", 0), RewardPrefab("DamageReward", 1) };
 

@@ -101,7 +101,7 @@ namespace Host
 					if (args.Length > 3)
 						EngineHost.SetDeviceOrientation((DeviceOrientation)Enum.Parse(typeof(DeviceOrientation), args[3], true));
 					break;
-				case "trigger": Find(args[0]).SendMessage("OnTriggerEnter", Player().GetComponent<Collider>()); break;
+				case "trigger": Trigger(Find(args[0])); break;
 				case "crash": Player().GetComponent<EVP.VehicleDamage>().totalDeform += Number(args[0]); break;
 				case "roll": Roll(Player().transform, Number(args[0])); break;
 				case "event": Find(args[0]).SendMessage(args[1]); break;
@@ -136,6 +136,14 @@ namespace Host
 			if (go == null)
 				throw new ArgumentException("no active object " + path);
 			return go;
+		}
+
+		static void Trigger(GameObject go)
+		{
+			Collider collider = go.GetComponent<Collider>();
+			if (collider == null || !collider.isTrigger)
+				throw new ArgumentException(go.name + " has no trigger collider");
+			go.SendMessage("OnTriggerEnter", Player().GetComponent<Collider>());
 		}
 
 		static void Roll(Transform car, float degrees)

@@ -186,7 +186,8 @@ namespace Tests
 			GameObject car = Play.Find("Cars/Car0");
 			Assert.True(Play.Find("ChildClearer").activeSelf);
 			Assert.False(car.GetComponent<RotateToPoint>().enabled);
-			play.Do("click StartCanvas/Start startGame", "trigger StartLine/Gate1", "seconds 1", "crash 50", "frames 2");
+			play.Do("click StartCanvas/Start startGame", "trigger StartLine/Gate1", "seconds 1", "trigger WayPoints/CheckpointLoc1", "crash 50", "frames 2");
+			Assert.Contains("! CheckpointLoc1 has no trigger collider", play.Output);
 			Assert.True(RotateToPoint.timeStart);
 			Assert.False(car.GetComponent<VehicleDamage>().enabled);
 			Assert.False(car.GetComponent<VehicleDamage>().colliders[0].enabled);
@@ -199,6 +200,7 @@ namespace Tests
 			Assert.Equal(Vector3.zero, car.transform.position);
 			Assert.Equal(0f, car.transform.eulerAngles.y);
 			Assert.Equal(0f, car.GetComponent<VehicleController>().speed);
+			Assert.DoesNotContain("Exception", play.Output);
 		}
 
 		[Fact]
