@@ -274,7 +274,10 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Calls a message or method by name (private and inherited too; one returning IEnumerator runs as a coroutine); an exception is logged and play goes on.</summary>
+		/// <summary>
+		/// Calls a message or method by name (private and inherited too; one returning IEnumerator runs as a coroutine);
+		/// arg is converted to the parameter's type; an exception is logged and play goes on.
+		/// </summary>
 		internal static bool Send(Object target, string name, object arg = null, bool hasArg = false)
 		{
 			Type type = target.GetType();
@@ -289,12 +292,20 @@ namespace UnityEngine
 			if (m == null) return false;
 			try
 			{
-				object result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
+				ParameterInfo[] ps = m.GetParameters();
+				object result = m.Invoke(target, ps.Length == 0 ? null : new[] { Convert(arg, ps[0].ParameterType) });
 				if (result is System.Collections.IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
 			catch (Exception e) { Debug.LogException(e); }
 			return true;
+		}
+
+		static object Convert(object value, Type type)
+		{
+			if (value == null || type.IsInstanceOfType(value)) return value;
+			if (type.IsEnum) return Enum.Parse(type, value.ToString());
+			return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		internal static void QueueDestroy(Object obj, float t)

@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine's UnityEvent: runtime listeners plus the persistent calls the Inspector wires.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -22,32 +20,15 @@ namespace UnityEngine.Events
 		public string methodName => m_MethodName;
 
 		/// <summary>
-		/// Calls the method by reflection; one taking a parameter gets the fixed argument if there is one, else
-		/// dynamicArgument (converted to the parameter's type). Nothing happens when the target is destroyed.
+		/// Calls the method as EngineHost.Send does; one taking a parameter gets the fixed argument if there is
+		/// one, else dynamicArgument. Nothing happens when the target is destroyed.
 		/// </summary>
 		public void Invoke(object dynamicArgument = null)
 		{
 			if (m_Target == null) return;
 			object arg = m_Argument ?? dynamicArgument;
-			var found = new List<MethodInfo>();
-			for (Type t = m_Target.GetType(); t != null; t = t.BaseType)
-				found.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.Where(m => m.Name == m_MethodName && m.GetParameters().Length <= 1));
-			MethodInfo method = found.OrderBy(m => m.GetParameters().Length == (arg != null ? 1 : 0) ? 0 : 1).FirstOrDefault();
-			if (method == null)
-			{
+			if (!EngineHost.Send(m_Target, m_MethodName, arg, arg != null))
 				Debug.LogError("Persistent call " + m_MethodName + " not found on " + m_Target);
-				return;
-			}
-			ParameterInfo[] ps = method.GetParameters();
-			method.Invoke(m_Target, ps.Length == 0 ? null : new[] { Convert(arg, ps[0].ParameterType) });
-		}
-
-		static object Convert(object value, Type type)
-		{
-			if (value == null || type.IsInstanceOfType(value)) return value;
-			if (type.IsEnum) return Enum.Parse(type, value.ToString());
-			return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
 	}
 
@@ -63,15 +44,12 @@ namespace UnityEngine.Events
 
 		protected void Run(object arg, Action<Delegate> call)
 		{
-			foreach (PersistentCall p in m_PersistentCalls.ToList()) Guard(() => p.Invoke(arg));
-			foreach (Delegate d in listeners.ToList()) Guard(() => call(d));
-		}
-
-		static void Guard(Action action)
-		{
-			try { action(); }
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
-			catch (Exception e) { Debug.LogException(e); }
+			foreach (PersistentCall p in m_PersistentCalls.ToList()) p.Invoke(arg);
+			foreach (Delegate d in listeners.ToList())
+			{
+				try { call(d); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 		}
 	}
 

@@ -18,7 +18,6 @@ namespace MadLevelManager
 		{
 			profile = profileName;
 			LoadProfileFromString(PlayerPrefs.GetString(Key));
-			loaded = true;
 		}
 
 		public static bool IsCompleted(string levelName)
