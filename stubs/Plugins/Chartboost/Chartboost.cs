@@ -37,43 +37,38 @@ namespace ChartboostSDK
 
 		public static void showInterstitial(CBLocation location)
 		{
-			if (!Take("Interstitial", location)) {
-				Raise(didFailToLoadInterstitial, location);
-				return;
-			}
-			Raise(didDisplayInterstitial, location);
-			AdCallbacks.Later(() => {
+			Show("Interstitial", location, didFailToLoadInterstitial, didDisplayInterstitial, () => {
 				Raise(didCloseInterstitial, location);
 				Raise(didDismissInterstitial, location);
 			});
-			if (autoCache && !hasInterstitial(location)) cacheInterstitial(location);
 		}
 
 		public static void showRewardedVideo(CBLocation location)
 		{
-			if (!Take("RewardedVideo", location)) {
-				Raise(didFailToLoadRewardedVideo, location);
-				return;
-			}
-			Raise(didDisplayRewardedVideo, location);
-			AdCallbacks.Later(() => {
+			Show("RewardedVideo", location, didFailToLoadRewardedVideo, didDisplayRewardedVideo, () => {
 				Action<CBLocation, int> complete = didCompleteRewardedVideo;
 				if (complete != null) complete(location, 0);
 				Raise(didCloseRewardedVideo, location);
 				Raise(didDismissRewardedVideo, location);
 			});
-			if (autoCache && !hasRewardedVideo(location)) cacheRewardedVideo(location);
 		}
 
 		public static void showMoreApps(CBLocation location)
 		{
-			if (!Take("MoreApps", location)) {
-				Raise(didFailToLoadMoreApps, location);
+			Show("MoreApps", location, didFailToLoadMoreApps, didDisplayMoreApps, () => Raise(didCloseMoreApps, location));
+		}
+
+		// Takes the cached ad, raises displayed now and watched's events on a later frame, then caches
+		// the next one when auto-caching; with none cached it raises failed.
+		static void Show(string kind, CBLocation location, Action<CBLocation, CBImpressionError> failed, Action<CBLocation> displayed, Action watched)
+		{
+			if (!Take(kind, location)) {
+				Raise(failed, location);
 				return;
 			}
-			Raise(didDisplayMoreApps, location);
-			AdCallbacks.Later(() => Raise(didCloseMoreApps, location));
-			if (autoCache && !hasMoreApps(location)) cacheMoreApps(location);
+			Raise(displayed, location);
+			AdCallbacks.Later(watched);
+			if (autoCache) Cache(kind, location);
 		}
 
 		static void Cache(string kind, CBLocation location)
