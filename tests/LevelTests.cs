@@ -332,7 +332,7 @@ namespace Tests
 		[Fact]
 		public void PauseOffersAVideoThatPaysGold()
 		{
-			using var play = Start(new Play().Do("frames 10", "click AdsCanvas/Popup/Collect collectGold")).Do("seconds 6");
+			using var play = Start(Play.Started()).Do("seconds 6");
 			Assert.False(Play.Find("InGameMenus/AdServices/Watch").activeSelf);
 			play.Do("click InGameMenus/PauseButton Paused", "frames 1");
 			Assert.True(Play.Find("InGameMenus/AdServices/Watch").activeSelf);

@@ -16,14 +16,6 @@ namespace Tests
 		static string Text(string path) => Play.Get<Text>(path).text;
 		static bool PopupOpen => Play.Get<Animator>("AdsCanvas").GetBool("popupStatus");
 
-		// A started game with the welcome popup collected.
-		static Play Started()
-		{
-			Play play = new Play();
-			play.Do("frames 10", "click AdsCanvas/Popup/Collect collectGold");
-			return play;
-		}
-
 		[Fact]
 		public void FirstStartGivesThousandGoldAndOneWelcomeGiftADay()
 		{
@@ -87,7 +79,7 @@ namespace Tests
 		[Fact]
 		public void SettingsStoreVolumesAndControllerAndApplyThemOnBack()
 		{
-			using var play = Started();
+			using var play = Play.Started();
 			play.Do("click Canvas/MainPage/Settings Settings");
 			Assert.Equal("Volume : %25", Text(Set + "MusicText"));
 			Assert.Equal("Volume : %100", Text(Set + "EffectsText"));
@@ -234,7 +226,7 @@ namespace Tests
 		// The gold store page with its products listed.
 		static Play StoreOpen()
 		{
-			Play play = Started();
+			Play play = Play.Started();
 			play.Do("click Canvas/MainPage/Shop Shop", "frames 3");
 			return play;
 		}
@@ -307,7 +299,7 @@ namespace Tests
 		// A started game where only network stays under its daily cap.
 		static Play OnlyNetwork(string network)
 		{
-			Play play = Started();
+			Play play = Play.Started();
 			foreach (var (name, over) in new[] { ("unityAdCount", 11), ("chartBoostCount", 6), ("VungleCount", 14) })
 				PlayerPrefs.SetInt(name, name == network ? 0 : over);
 			play.Restart().Do("seconds 3");
@@ -360,7 +352,7 @@ namespace Tests
 		[Fact]
 		public void SaveFileKeepsEncryptedGoldAndLevelsAndRestoresThem()
 		{
-			using var play = Started();
+			using var play = Play.Started();
 			int gold = PlayerGold;
 			MadLevelManager.MadLevelProfile.SetCompleted("Level 3", true);
 			play.Do("click Canvas/MainPage/Settings Settings", "click " + Set + "Back Back");

@@ -36,6 +36,9 @@ namespace Tests
 			return this;
 		}
 
+		/// <summary>A started game with the welcome popup collected.</summary>
+		public static Play Started() => new Play().Do("frames 10", "click AdsCanvas/Popup/Collect collectGold");
+
 		public string Output => output.ToString();
 
 		/// <summary>Runs host commands, one a line.</summary>
