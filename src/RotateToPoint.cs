@@ -104,7 +104,7 @@ public static RotateToPoint Instance { get; private set; }
 			Instance.StartCoroutine(Instance.targetInvoker(fTarget));
 		}
 		else{
-			Instance.textureGameObject.transform.rotation = Quaternion.LookRotation(fTarget.transform.position);
+			Instance.textureGameObject.transform.rotation = Quaternion.LookRotation(fTarget.transform.position - Instance.transform.position);
 		}
 	}
 

@@ -17,11 +17,12 @@ public class SteeringWheel : MonoBehaviour {
 	public float maximumSteeringAngle = 200f;
 	public float wheelReleasedSpeed = 200f;
 	public float arrowTurnSpeed = 250f;
-	public Color abc = new Color(255, 255, 255, 100);
+	public Color abc = new Color(1f, 1f, 1f, 100f / 255f);
 	public RectTransform controlOtherPad, otherPad;
 	public DeviceOrientation nowOr;
 	private int controller;
 	private bool gameStart;
+	private bool wheelEvents;
 	public string nowClicked = string.Empty;
 	private int carpan = 1;  
 	public static int arrowCheck = -1;
@@ -81,8 +82,11 @@ public void startAndCheck(){
 			maximumSteeringAngle = 300f;
 			arrowTurnSpeed = 250f;
 			wheelReleasedSpeed = 350f;
-			// Each call appends another set of event entries to the trigger.
-			InitEventsSystem();
+			// The event entries are added to the trigger on the first call only.
+			if(!wheelEvents){
+				InitEventsSystem();
+				wheelEvents = true;
+			}
 		}
 		if (controller == 2 && UI_Element.gameObject.activeInHierarchy){
 			UI_Element.gameObject.SetActive(false);

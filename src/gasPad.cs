@@ -12,12 +12,12 @@ public class gasPad : MonoBehaviour
 
 	void Awake()
 	{
+		InitEventsSystem();
 		startToCheck();
 	}
 
 	void startToCheck()
 	{
-		InitEventsSystem();
 		SteeringWheel.gasCheck--;
 	}
 

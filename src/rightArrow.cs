@@ -8,11 +8,12 @@ public class rightArrow : MonoBehaviour
     public RectTransform UI_Element;
     public SteeringWheel master;
     private int controller;
-    public Color abc = new Color(255, 255, 255, 100);
+    public Color abc = new Color(1f, 1f, 1f, 100f / 255f);
     public string nowClicked = "Right";
 
     void Awake()
     {
+        InitEventsSystem();
         startToCheck();
     }
 
@@ -20,7 +21,6 @@ public class rightArrow : MonoBehaviour
     {
         controller = PlayerPrefs.GetInt("controllerSettings");
         nowClicked = UI_Element.name;
-        InitEventsSystem();
         UpdateRect();
         SteeringWheel.arrowCheck--;
     }

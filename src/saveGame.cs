@@ -208,6 +208,7 @@ public class saveGame : MonoBehaviour
             gameData.soundSettings = Instance.gameDetail.soundSettings;
             gameData.soundSettings2 = Instance.gameDetail.soundSettings2;
             gameData.controllerSettings = Instance.gameDetail.controllerSettings;
+            gameData.facebookLogin = Instance.gameDetail.facebookLogin;
 
             BinaryFormatter bf = new BinaryFormatter();
             Stream file = new FileStream(Instance.savep, FileMode.Open);
@@ -234,19 +235,22 @@ public class saveGame : MonoBehaviour
             BinaryFormatter bf = new BinaryFormatter();
             try
             {
-                Stream file = File.Open(Instance.savep, FileMode.Open);
-                gameData = (Game)bf.Deserialize(file);
+                using (Stream file = File.Open(Instance.savep, FileMode.Open))
+                {
+                    gameData = (Game)bf.Deserialize(file);
 
-                string tempLevel = EncryptedXmlSerializer.DecryptData(gameData.levelMenu);
-                string tempGold = EncryptedXmlSerializer.DecryptData(gameData.gold);
-                gameData.gold = tempGold;
-                gameData.levelMenu = tempLevel;
-                file.Close();
+                    string tempLevel = EncryptedXmlSerializer.DecryptData(gameData.levelMenu);
+                    string tempGold = EncryptedXmlSerializer.DecryptData(gameData.gold);
+                    gameData.gold = tempGold;
+                    gameData.levelMenu = tempLevel;
+                    file.Close();
+                }
 
             }
             catch (IOException) { }
 
-            if (int.Parse(gameData.gold) != PlayerPrefs.GetInt("PlayerGold")) //The save object is from older one.. PP 0
+            // A file that could not be read leaves gold unset, and PlayerPrefs are kept.
+            if (gameData.gold != null && int.Parse(gameData.gold) != PlayerPrefs.GetInt("PlayerGold")) //The save object is from older one.. PP 0
             {
                 Instance.gameDetail = gameData;
                 Instance.gameDetail.saveall();

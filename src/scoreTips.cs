@@ -180,7 +180,9 @@ public class scoreTips : MonoBehaviour {
 		transform.GetComponentInParent<Animator>().SetTrigger("getBonus");
 
 		// Written once, after the bonus and collected gold are both added.
+		// Saved at once, since on the next start a save file whose gold differs replaces it.
 		PlayerPrefs.SetInt("PlayerGold",goldForGame);
+		saveGame.Save(false);
 	}
 
 	public void nextLevel(){

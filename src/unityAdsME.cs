@@ -102,7 +102,7 @@ public class unityAdsME : MonoBehaviour
 
     /// <summary>
     /// Singleton kept across scenes. A duplicate created by a scene reload destroys itself before
-    /// touching the static references.
+    /// touching the static references here; its OnEnable still runs, so origin is taken from Instance.
     /// </summary>
     private void Awake()
     {
@@ -153,7 +153,7 @@ public class unityAdsME : MonoBehaviour
 			currentLevel = MainMenuScript.nowPage;
 		}
 
-		origin = this.GetComponent<unityAdsME> ();
+		origin = Instance;
 
 		if(internetControl.otherInternet() && !startToMe) {
 			Invoke ("startTomeS", 0.05f);

@@ -126,6 +126,8 @@ namespace Tests
 			Assert.True(RotateToPoint.gameStart && RotateToPoint.freeMode);
 			Assert.Equal(302f, RotateToPoint.timeLeft);
 			Assert.False(Play.Find("StartCanvas").activeSelf);
+			play.Do(Hit(0));
+			Assert.Equal(322f, RotateToPoint.timeLeft);
 			PlayerPrefs.SetInt("unTime", 1);
 			play.Do("load FreeModeTest", "frames 5");
 			Assert.Equal(999999f, RotateToPoint.timeLeft);
@@ -136,7 +138,11 @@ namespace Tests
 		[Fact]
 		public void CheckpointsAdd20SecondsAndAimAtTheNextUntilTheLastEndsTheRun()
 		{
-			using var play = Start(new Play());
+			using var play = new Play().Do("load Level 1", "frames 5");
+			Vector3 carAt = InGameCarChooser.selectedCar.transform.position = new Vector3(30f, 0f, 0f);
+			play.Do("click StartCanvas/Start startGame");
+			Assert.Equal(Quaternion.LookRotation(Route[0].position - carAt), Car.textureGameObject.transform.rotation);
+			play.Do("trigger StartLine/Gate1", "seconds 1");
 			for (int i = 0; i < Route.Count - 1; i++)
 			{
 				float time = RotateToPoint.timeLeft;
@@ -387,6 +393,11 @@ namespace Tests
 			Assert.Equal("Next Level", Label("InGameMenus/ScorePanel/NextLevel/Text").text);
 			play.Do("click InGameMenus/ScorePanel/NextLevel nextLevel", "frames 1");
 			Assert.Equal("Level 2", MadLevelManager.MadLevel.currentLevelName);
+			// Gold earned at a level end survives a restart without Next Level.
+			gold = PlayerPrefs.GetInt("PlayerGold");
+			Finish(play, "Level 2", 100f, 70);
+			play.Restart().Do("frames 5");
+			Assert.Equal(gold + 10 + 198, PlayerPrefs.GetInt("PlayerGold"));
 		}
 
 		[Fact]
