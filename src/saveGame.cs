@@ -243,7 +243,6 @@ public class saveGame : MonoBehaviour
                     string tempGold = EncryptedXmlSerializer.DecryptData(gameData.gold);
                     gameData.gold = tempGold;
                     gameData.levelMenu = tempLevel;
-                    file.Close();
                 }
 
             }
