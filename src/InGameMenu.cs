@@ -14,21 +14,21 @@ public class InGameMenu : MonoBehaviour {
 	/// they must match what it expects.
 	/// </summary>
 	public void TekrarDene(){
-		@confirmTexter.GetComponent<UnityEngine.UI.Text>().text = mainLang.gL("restartConfirm","Are you sure you want to Restart?");
-		@exitCanvas.GetComponent<mainMenuExit>().menuName = "Restart";
-		@exitCanvas.GetComponent<mainMenuExit>().showMenu();
+		confirmTexter.GetComponent<UnityEngine.UI.Text>().text = mainLang.gL("restartConfirm","Are you sure you want to Restart?");
+		exitCanvas.GetComponent<mainMenuExit>().menuName = "Restart";
+		exitCanvas.GetComponent<mainMenuExit>().showMenu();
 	}
 	
 	public void Cikis(){
-		@confirmTexter.GetComponent<UnityEngine.UI.Text>().text = mainLang.gL("exitConfirm","Do you really want to Exit ?");
-		@exitCanvas.GetComponent<mainMenuExit>().menuName = "Exit";
-		@exitCanvas.GetComponent<mainMenuExit>().showMenu();
+		confirmTexter.GetComponent<UnityEngine.UI.Text>().text = mainLang.gL("exitConfirm","Do you really want to Exit ?");
+		exitCanvas.GetComponent<mainMenuExit>().menuName = "Exit";
+		exitCanvas.GetComponent<mainMenuExit>().showMenu();
 	}
 	
 	public void AnaMenu(){
-		@confirmTexter.GetComponent<UnityEngine.UI.Text>().text = mainLang.gL("mainMenuConfirm","Are you sure you want to return to the Main Menu?");
-		@exitCanvas.GetComponent<mainMenuExit>().menuName = "MainMenu";
-		@exitCanvas.GetComponent<mainMenuExit>().showMenu();
+		confirmTexter.GetComponent<UnityEngine.UI.Text>().text = mainLang.gL("mainMenuConfirm","Are you sure you want to return to the Main Menu?");
+		exitCanvas.GetComponent<mainMenuExit>().menuName = "MainMenu";
+		exitCanvas.GetComponent<mainMenuExit>().showMenu();
 	}
 
 	/// <summary>

@@ -137,7 +137,7 @@ public class MainMenuScript : MonoBehaviour
 		nowPage = "MainMenu";
 		unityAdsME.Instance.currentLevel = nowPage;
 		mainMenuChild.GetComponent<Animator>().SetBool("showMenu",true);
-		waitMe();
+		hideSubMenus();
 
 		if (turnOld == true && oldPage != ""){
 			if (oldPage == "Settings"){
@@ -157,7 +157,7 @@ public class MainMenuScript : MonoBehaviour
 		}	
 	}
 	
-	void waitMe(){
+	void hideSubMenus(){
 		settingsMenuChild.gameObject.SetActive (false);
 		carSelectMenuChild.gameObject.SetActive (false);
 		selectModesMenuChild.gameObject.SetActive (false);

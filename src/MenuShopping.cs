@@ -29,9 +29,9 @@ public class MenuShopping : MonoBehaviour {
 		if ( web.error == null ) {
 			
 			// The response must be a plain integer; zero or negative leaves the current discount.
-			int discounter = int.Parse(web.text);
-			if (discounter > 0){
-				discount = discounter;
+			int webDiscount = int.Parse(web.text);
+			if (webDiscount > 0){
+				discount = webDiscount;
 			} 
 		}
 		

@@ -58,18 +58,18 @@ public class soundChecker : MonoBehaviour
                 }
             }
             if(playerPrefs == "soundSettings2" && InGameCarChooser.selectedCar != null){
-                float soundSettings = ((float)PlayerPrefs.GetInt(playerPrefs))/ 100.0f, soundSettings2 = (((float)soundSettings / 2.0f));
+                float carVolume = ((float)PlayerPrefs.GetInt(playerPrefs))/ 100.0f, soundSettings2 = (carVolume / 2.0f);
                 if(soundSettings2 <= 0.0f){
                     soundSettings2 = 0.01f;
                 }
-                if (soundSettings <= 0.0f)
+                if (carVolume <= 0.0f)
                 {
                     InGameCarChooser.selectedCar.GetComponent<VehicleAudio>().enabled = false;
                 } else
                 {
-                    float impacts = ((soundSettings / 100.0f) * 80.0f), 
-                    bumps = (soundSettings / 100.0f) * 70.0f, 
-                    engine = (soundSettings / 100.0f) * 60.0f;
+                    float impacts = ((carVolume / 100.0f) * 80.0f), 
+                    bumps = (carVolume / 100.0f) * 70.0f, 
+                    engine = (carVolume / 100.0f) * 60.0f;
                     InGameCarChooser.selectedCar.GetComponent<VehicleAudio>().impacts.maxVolume = impacts;
                     InGameCarChooser.selectedCar.GetComponent<VehicleAudio>().impacts.minVolume = impacts / 1.55f;
                     InGameCarChooser.selectedCar.GetComponent<VehicleAudio>().engine.maxVolume = engine;

@@ -18,39 +18,39 @@ public class carHorn : MonoBehaviour {
 	{
 		RaycastHit hit;
 		Vector3[] directList = new Vector3[3];
-		Vector3 normalize = myCar.forward.normalized;
+		Vector3 absForward = myCar.forward.normalized;
 
 		// Absolute components decide whether the car mainly faces along z or x, so the side rays
 		// are offset on the cross axis.
-		normalize.x = (normalize.x < 0) ? normalize.x * -1 : normalize.x;
-		normalize.z = (normalize.z < 0) ? normalize.z * -1 : normalize.z;
+		absForward.x = (absForward.x < 0) ? absForward.x * -1 : absForward.x;
+		absForward.z = (absForward.z < 0) ? absForward.z * -1 : absForward.z;
 
-		Vector3 oneOne = myCar.forward;
-		Vector3 oneTwo = myCar.forward;
+		Vector3 rightRay = myCar.forward;
+		Vector3 leftRay = myCar.forward;
 		
-		if (normalize.z > 0 && normalize.x < normalize.z)
+		if (absForward.z > 0 && absForward.x < absForward.z)
 		{
-			oneOne.x = oneOne.x + 0.1f;//right
-			oneTwo.x = oneTwo.x - 0.1f;//left
-			oneOne.z = myCar.forward.z;
-			oneTwo.z = myCar.forward.z;
+			rightRay.x = rightRay.x + 0.1f;//right
+			leftRay.x = leftRay.x - 0.1f;//left
+			rightRay.z = myCar.forward.z;
+			leftRay.z = myCar.forward.z;
 		}
-		else if (normalize.x > 0 && normalize.x >= normalize.z)
+		else if (absForward.x > 0 && absForward.x >= absForward.z)
 		{
-			oneOne.z = oneOne.z + 0.1f;//right
-			oneTwo.z = oneTwo.z - 0.1f;//left
-			oneOne.x = myCar.forward.x;
-			oneTwo.x = myCar.forward.x;
+			rightRay.z = rightRay.z + 0.1f;//right
+			leftRay.z = leftRay.z - 0.1f;//left
+			rightRay.x = myCar.forward.x;
+			leftRay.x = myCar.forward.x;
 		}
 
 		// Ray length equals forwardLimit both as direction magnitude and max distance.
 		directList[0] = myCar.forward * forwardLimit;
-		directList[1] = oneOne * forwardLimit;
-		directList[2] = oneTwo * forwardLimit;
+		directList[1] = rightRay * forwardLimit;
+		directList[2] = leftRay * forwardLimit;
 
 		foreach (Vector3 direct in directList)
 		{
-			if (Physics.Raycast(myCar.transform.position, direct, out hit, (float)forwardLimit, maskMe) && hit.transform.tag == "TrafficCar")
+			if (Physics.Raycast(myCar.transform.position, direct, out hit, forwardLimit, maskMe) && hit.transform.tag == "TrafficCar")
 			{
 				hit.transform.GetComponent<carHornTrigger>().changeLane();
 				break;

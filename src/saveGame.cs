@@ -103,8 +103,7 @@ public struct Game
 
     public void loadLevels()
     {
-        string levelProfile = MadLevelProfile.SaveProfileToString();
-        this.levelMenu = levelProfile;
+        this.levelMenu = MadLevelProfile.SaveProfileToString();
     }
 
     //Save cars PlayerPrefs - serial
@@ -121,7 +120,7 @@ public struct Game
     //Load cars PlayerPrefs - serial
     public void loadCars()
     {
-        List<Car> loadCars = new List<Car>();
+        List<Car> loadedCars = new List<Car>();
         for (int i = 0; i < 10; i++)
         {
             if (PlayerPrefs.HasKey("shopCar" + i))
@@ -129,11 +128,11 @@ public struct Game
                 Car tempCar = new Car();
                 tempCar.CarName = "shopCar" + i;
                 tempCar.carStatus = PlayerPrefs.GetInt("shopCar" + i);
-                loadCars.Add(tempCar);
+                loadedCars.Add(tempCar);
             }
         }
         this.carList.Clear();
-        this.carList = loadCars;
+        this.carList = loadedCars;
     }
 }
 
@@ -198,7 +197,7 @@ public class saveGame : MonoBehaviour
 
             Game gameData = new Game();
             gameData.levelMenu = EncryptedXmlSerializer.EncryptData(Instance.gameDetail.levelMenu);
-            gameData.gold = EncryptedXmlSerializer.EncryptData(Instance.gameDetail.gold.ToString());
+            gameData.gold = EncryptedXmlSerializer.EncryptData(Instance.gameDetail.gold);
             gameData.unTime = Instance.gameDetail.unTime;
             gameData.fullCar = Instance.gameDetail.fullCar;
             gameData.freeModeGem = Instance.gameDetail.freeModeGem;
@@ -239,10 +238,8 @@ public class saveGame : MonoBehaviour
                 {
                     gameData = (Game)bf.Deserialize(file);
 
-                    string tempLevel = EncryptedXmlSerializer.DecryptData(gameData.levelMenu);
-                    string tempGold = EncryptedXmlSerializer.DecryptData(gameData.gold);
-                    gameData.gold = tempGold;
-                    gameData.levelMenu = tempLevel;
+                    gameData.levelMenu = EncryptedXmlSerializer.DecryptData(gameData.levelMenu);
+                    gameData.gold = EncryptedXmlSerializer.DecryptData(gameData.gold);
                 }
 
             }

@@ -18,40 +18,40 @@ public class selectCar : MonoBehaviour {
 	/// Steps the index one car back or forward with wrap-around, then spawns that car and shows
 	/// either Play or the locked price panel.
 	/// </summary>
-	public void carSelect(int myCar,string wPosition) {
+	public void carSelect(int carIndex,string direction) {
 	   int arrayLenght = Cars2.Length;
 
-		if (wPosition == "back"){
+		if (direction == "back"){
 			// Going back from the first car wraps to the last.
-			if (myCar == 0){
-				myCar = arrayLenght-1;
-			}else if(arrayLenght > myCar-1){
-					myCar--;
+			if (carIndex == 0){
+				carIndex = arrayLenght-1;
+			}else if(arrayLenght > carIndex-1){
+					carIndex--;
 			}else{
-				myCar = 0;
+				carIndex = 0;
 			}
 		}else{
-			if (arrayLenght > myCar + 1){
-				myCar++;
+			if (arrayLenght > carIndex + 1){
+				carIndex++;
 			}else{
-				myCar = 0;
+				carIndex = 0;
 			}
 		}
 
-		if (myCar < 0){
-			myCar = 0;
+		if (carIndex < 0){
+			carIndex = 0;
 		}
 
 		if (nowCar != null){
 			Destroy(nowCar.gameObject);
 		}
-		Transform spawnCar = Instantiate(Cars2[myCar].Car, transform.position, transform.rotation) as Transform;
+		Transform spawnCar = Instantiate(Cars2[carIndex].Car, transform.position, transform.rotation) as Transform;
 		spawnCar.transform.name = "NowCar";
 		spawnCar.transform.parent = transform;
-		Quaternion a = spawnCar.rotation;
+		Quaternion carRotation = spawnCar.rotation;
 		// Sets a raw quaternion component rather than Euler angles.
-		a.y = 180;
-		spawnCar.rotation = a;
+		carRotation.y = 180;
+		spawnCar.rotation = carRotation;
 		nowCar = spawnCar;
 		// The spawned car is kept across scene loads for the game scene to use.
 		DontDestroyOnLoad(spawnCar);
@@ -59,17 +59,17 @@ public class selectCar : MonoBehaviour {
 		menuCamera.GetComponent<TurnCamera>().clicked = false;
 
 		// A count of zero means the car is still locked.
-		if(Cars2[myCar].detail.getCount() == 0){
+		if(Cars2[carIndex].detail.getCount() == 0){
 			playButton.SetActive(false);
 			lockedCanvas.SetActive(true);
 			transform.GetComponent<MenuShopping>().discounter();
-			lockedCanvas.transform.FindChild("Coin").GetComponentInChildren<Text>().text = Cars2[myCar].price.ToString ();
+			lockedCanvas.transform.FindChild("Coin").GetComponentInChildren<Text>().text = Cars2[carIndex].price.ToString ();
 		}else{
 			playButton.SetActive(true);
 			lockedCanvas.SetActive(false);
 		}
 
-		nowCarNumber = myCar;
+		nowCarNumber = carIndex;
 	}
 		
 	void Awake () {
@@ -84,8 +84,8 @@ public class selectCar : MonoBehaviour {
 		if (mainScript == null) mainScript = FindObjectOfType(typeof(MainMenuScript)) as MainMenuScript;
 	}
 
-	public void ChangeCar(string whyPosition){
-		carSelect(nowCarNumber,whyPosition);
+	public void ChangeCar(string direction){
+		carSelect(nowCarNumber,direction);
 	}
 
 	public void SelectButton(){

@@ -86,9 +86,9 @@ public class settingsMenu : MonoBehaviour {
     }
 
 	private void changeSound (){
-		soundSlider.value = (float)PlayerPrefs.GetInt("soundSettings");
+		soundSlider.value = PlayerPrefs.GetInt("soundSettings");
         textUpdate(PlayerPrefs.GetInt("soundSettings"));
-		soundSlider2.value = (float)PlayerPrefs.GetInt("soundSettings2");
+		soundSlider2.value = PlayerPrefs.GetInt("soundSettings2");
         textUpdate2(PlayerPrefs.GetInt("soundSettings2"));
         soundChecker.changeSoundStatus("soundSettings");
 	}
