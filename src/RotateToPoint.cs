@@ -123,20 +123,20 @@ public static RotateToPoint Instance { get; private set; }
 	/// above 40 becomes 25–38, and 10–40 is kept. Free mode halves it, and the cast truncates, so
 	/// 13 → 6.5 → 6.
 	/// </summary>
-	public void fDamageLeft(float myDamageLeft){
-		if(myDamageLeft < 10){
-			myDamageLeft = UnityEngine.Random.Range(15, 24);
+	public void fDamageLeft(float damage){
+		if(damage < 10){
+			damage = UnityEngine.Random.Range(15, 24);
 		}
-		else if(myDamageLeft > 40){
-			myDamageLeft = UnityEngine.Random.Range(25, 39);
+		else if(damage > 40){
+			damage = UnityEngine.Random.Range(25, 39);
 		}
 		if(freeMode){
-			myDamageLeft *= 0.5f;
+			damage *= 0.5f;
 		}
-		if(myDamageLeft > 0 && myDamageLeft < 1f){
-			myDamageLeft = UnityEngine.Random.Range(1, 3);
+		if(damage > 0 && damage < 1f){
+			damage = UnityEngine.Random.Range(1, 3);
 		}
-		damageLeft -= (int)myDamageLeft;
+		damageLeft -= (int)damage;
 		// Clamps at zero and ends the run. The animator bool makes sure the failure menu and ad
 		// flag are raised only once.
 		if(damageLeft <= 0){
@@ -155,7 +155,7 @@ public static RotateToPoint Instance { get; private set; }
 		damageTexter.text = damageString.Replace("xx", damageLeft.ToString());
 		// Opens a repair window (frameLimit 0.5 s, counted down in Update). During it LateUpdate
 		// discards new deformation, so one impact is charged only once.
-		if(myDamageLeft > 0){
+		if(damage > 0){
 			newRepair = true;
 			frameLimit = 0.5f;
 			checkpointAnimator.SetTrigger("Crash");
@@ -258,8 +258,8 @@ public static RotateToPoint Instance { get; private set; }
 		}
 		var rotationVector = fixBody.angularVelocity.normalized;
 		var relative = target.transform.position - transform.position;
-		var relative2 = transform.InverseTransformDirection(relative);
-		if(relative2.normalized.z < 0){
+		var localRelative = transform.InverseTransformDirection(relative);
+		if(localRelative.normalized.z < 0){
 			if(currentWayPoint > 0){
 				wayText.wrongWay();
 			}
@@ -308,11 +308,10 @@ public static RotateToPoint Instance { get; private set; }
 
 	void Update(){
 		if(gameStart){
-			// isUpright is true when the roll is between 70° and 295°, i.e. the car has tipped
+			// isTippedOver is true when the roll is between 70° and 295°, i.e. the car has tipped
 			// over. Input is paused, deformation is discarded and the car is reset 0.5 s later by
 			// downUp.
-			bool isCarUpright = isUpright();
-			if(isCarUpright){
+			if(isTippedOver()){
 				gameStart = false;
 				newRepair = true;
 				frameLimit = 1f;
@@ -338,18 +337,18 @@ public static RotateToPoint Instance { get; private set; }
 		CancelInvoke("downUp");
 	}
 
-	bool isUpright(){
-		bool returnBool = true;
+	bool isTippedOver(){
+		bool tipped = true;
 		if(transform.eulerAngles.z > 295f){
-			returnBool = false;
+			tipped = false;
 		}
 		if(transform.eulerAngles.z < 70f){
-			returnBool = false;
+			tipped = false;
 		}
-		return returnBool;
+		return tipped;
 	}
 
-	void arrowResize(int parent){
+	void arrowResize(int mode){
 		int screenHeight = Screen.height;
 		int screenWidth = Screen.width;
 		// Arrow anchor is horizontally centred at 80% of screen height and 4 units in front of the
@@ -363,7 +362,7 @@ public static RotateToPoint Instance { get; private set; }
 			wayText.transform.rotation = Quaternion.Euler(Vector3.zero);
 		}
 		// Only mode 0 reparents to the camera. Mode 1 just repositions.
-		if(parent == 0){
+		if(mode == 0){
 			textureGameObject.transform.SetParent(cam.transform);
 		}
 	}

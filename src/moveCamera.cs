@@ -10,7 +10,7 @@ public class moveCamera : MonoBehaviour
     [Tooltip("Targeted Object Raycast")]
     public LayerMask maskMe;
 
-    private float tempSpeed;
+    private float baseSpeed;
     public float distance = 20.0f;
     public float moveDistance = 20.0f;
     public float moveSpeed = 20.0f;
@@ -70,14 +70,14 @@ public class moveCamera : MonoBehaviour
 
             if (Mathf.Abs(angle) < 0.7f)
             {
-                moveSpeed = tempSpeed;
+                moveSpeed = baseSpeed;
             }
             else if (Mathf.Abs(angle) < -0.7f)
             {
-                moveSpeed = tempSpeed;
+                moveSpeed = baseSpeed;
             }
             else
-                moveSpeed = tempSpeed / 4;
+                moveSpeed = baseSpeed / 4;
 
         }
 
@@ -139,7 +139,7 @@ public class moveCamera : MonoBehaviour
             agent.acceleration = moveSpeed * 2.2f;
             agent.speed = moveSpeed;
             agent.avoidancePriority = 50;
-            tempSpeed = moveSpeed;
+            baseSpeed = moveSpeed;
             agent.updatePosition = true;
         }
         
@@ -175,9 +175,9 @@ public class moveCamera : MonoBehaviour
                 showerCar.SetActive(false);
                 startButtons.GetComponent<Canvas>().enabled = false;
                 startButtons.gameObject.SetActive(false);
-                int tempSkip = PlayerPrefs.GetInt("skipMoreCount");
-                tempSkip++;
-                PlayerPrefs.SetInt("skipMoreCount", tempSkip);
+                int skipCount = PlayerPrefs.GetInt("skipMoreCount");
+                skipCount++;
+                PlayerPrefs.SetInt("skipMoreCount", skipCount);
                 Invoke("startGame", 0.1f);
             }
             else
@@ -203,7 +203,7 @@ public class moveCamera : MonoBehaviour
 
             otherCamera.tag = "MainCamera";
             otherCamera.depth = 0;
-            transform.GetComponentInChildren<Camera>().GetComponent<Camera>().depth = -1;
+            transform.GetComponentInChildren<Camera>().depth = -1;
 
             foreach (Transform trans in wayPointSystem.transforms)
                 trans.gameObject.SetActive(false);
@@ -220,7 +220,7 @@ public class moveCamera : MonoBehaviour
             if (startTime <= 0)
                 startTime = 60;
 
-            startTime = startTime / 1 + 2;
+            startTime = startTime + 2;
 
             RotateToPoint.timeLeft = startTime;
 
@@ -261,7 +261,7 @@ public class moveCamera : MonoBehaviour
 
         otherCamera.tag = "MainCamera";
         otherCamera.depth = 0;
-        transform.GetComponentInChildren<Camera>().GetComponent<Camera>().depth = -1;
+        transform.GetComponentInChildren<Camera>().depth = -1;
 
         if (PlayerPrefs.HasKey("unTime") && PlayerPrefs.GetInt("unTime") == 1 && MadLevelManager.MadLevel.arguments == "FreeModeActive")
             startTime = 999999;

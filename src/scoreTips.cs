@@ -203,33 +203,33 @@ public class scoreTips : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Multiplier g falls from 1.5 in early levels to 1.1 from level 70 on.
+	/// The level multiplier falls from 1.5 in early levels to 1.1 from level 70 on.
 	/// </summary>
 	public void startCalc(){
-		float g = 1;
+		float levelMultiplier = 1;
 		if (levelId <= 10){
-			g = 1.50f;
+			levelMultiplier = 1.50f;
 		}else if(levelId > 10 && levelId < 20){
-			g = 1.40f;
+			levelMultiplier = 1.40f;
 		}else if(levelId >= 20 && levelId < 30){
-			g = 1.40f;
+			levelMultiplier = 1.40f;
 		}else if(levelId >= 30 && levelId < 40){
-			g = 1.30f;
+			levelMultiplier = 1.30f;
 		}else if(levelId >= 40 && levelId < 50){
-			g = 1.24f;
+			levelMultiplier = 1.24f;
 		}else if(levelId >= 50 && levelId < 60){
-			g = 1.15f;
+			levelMultiplier = 1.15f;
 		}else if(levelId >= 60 && levelId < 70){
-			g = 1.15f;
+			levelMultiplier = 1.15f;
 		}else{
-			g = 1.10f;
+			levelMultiplier = 1.10f;
 		}
 
 		if(ChartboostSDK.CBExternal.checkInitialized() && !ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.GameScreen)) {
 			ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.GameScreen);
 		}
 
-		totalPoint = calcScore((int)timer,waypointCount,damageLeft,scoreLimit,g);
+		totalPoint = calcScore((int)timer,waypointCount,damageLeft,scoreLimit,levelMultiplier);
 		// Gold is one twenty-fifth of the score, e.g. 2500 points give 100 gold.
 		totalGold = totalPoint / 25;
 		// Per-tick steps are sized from the remaining time; a timer of zero makes them infinite.
@@ -285,15 +285,15 @@ public class scoreTips : MonoBehaviour {
 	/// level. E.g. 100 s, 50 damage, 10 checkpoints: 5675 before scaling. Also overwrites the
 	/// scoreLimit field.
 	/// </summary>
-	public int calcScore(int time,int checkpoint,int damageleft,int nscores,float level = 1){
-		float a = 4.75f;
-		float b = 3.3f;
-		scoreLimit = nscores * checkpoint;
-		nscores = scoreLimit;
-		float skor = (time * b)+(damageleft * a);
+	public int calcScore(int seconds,int checkpoint,int damageleft,int limit,float level = 1){
+		float damageWeight = 4.75f;
+		float timeWeight = 3.3f;
+		scoreLimit = limit * checkpoint;
+		limit = scoreLimit;
+		float skor = (seconds * timeWeight)+(damageleft * damageWeight);
 		skor *= checkpoint;
-		if ((int)skor >= nscores){
-			skor = (int)nscores;
+		if ((int)skor >= limit){
+			skor = limit;
 		}
 		skor *= level;
 		return (int)skor;

@@ -63,8 +63,7 @@ public class shopMenu : MonoBehaviour {
                     foundMe = false;
                 }
                 if (foundMe) {
-                    Transform templateHolder = null;
-                    templateHolder = Instantiate(templateSpawn.transform, Vector3.zero, new Quaternion()) as Transform;
+                    Transform templateHolder = Instantiate(templateSpawn.transform, Vector3.zero, new Quaternion()) as Transform;
                     templateHolder.name = product.id;
                     templateHolder.gameObject.SetActive(true);
                     string currency;
@@ -78,8 +77,8 @@ public class shopMenu : MonoBehaviour {
                         currency = product.CurrencyCode;
                     }
                     templateHolder.FindChild("Price").GetComponent<Text>().text = product.ActualPriceBrivalix + " " + currency;
-                    string[] goldValue = product.Title.Split('(');
-                    templateHolder.FindChild("GoldCount").GetComponent<Text>().text = goldValue[0].Trim() + "!";
+                    string[] titleParts = product.Title.Split('(');
+                    templateHolder.FindChild("GoldCount").GetComponent<Text>().text = titleParts[0].Trim() + "!";
                     templateHolder.SetParent(templateDir, false);
                     if (UM_InAppPurchaseManager.instance.IsProductPurchased(product.id)) {
                         Button templateHolderButton = templateHolder.gameObject.GetComponent<Button>();

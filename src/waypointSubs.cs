@@ -59,7 +59,7 @@ public class waypointSubs: MonoBehaviour {
     /// value when the end's coordinate is exactly 0. Example: start x 2, end x -4 gives an x
     /// between -4 and 2.
     /// </summary>
-    Vector3 getTemLocation()
+    Vector3 getRandomLocation()
     {
         float minRange, maxRange;
         Vector3 nowLoc;
@@ -130,7 +130,7 @@ public class waypointSubs: MonoBehaviour {
             return;
         }
 
-        Vector3 temLoc = getTemLocation();
+        Vector3 location = getRandomLocation();
         // The previous checkpoint is replaced. Edit mode needs DestroyImmediate because Destroy
         // cannot run there.
         if (nowPrefab != null)
@@ -149,8 +149,8 @@ public class waypointSubs: MonoBehaviour {
         nowTransform.transform.name = "CheckpointLoc" + transform.name;
         nowTransform.transform.parent = transform;
         // The height is fixed at 0.4 whatever y was picked.
-        temLoc.y = .4f;
-        nowTransform.transform.localPosition = temLoc;
+        location.y = .4f;
+        nowTransform.transform.localPosition = location;
         nowPrefab = nowTransform;
 
         if (transform.GetComponent<waypointTyper>() == null)
@@ -176,12 +176,12 @@ public class waypointSubs: MonoBehaviour {
             // starting with the route's end entry (-1).
             if (prefabTemps == -1)
             {
-                int tempSayi = Random.Range(0, nextWaypoint.Count);
-                nextWaypoint[tempSayi].generatePrefab();
+                int nextIndex = Random.Range(0, nextWaypoint.Count);
+                nextWaypoint[nextIndex].generatePrefab();
                 newDetail = new prefsDetail();
 
                 newDetail.WaypointName = transform.GetComponentInParent<waypointTyper>() != null ? transform.GetComponentInParent<waypointTyper>().transform.parent.name : transform.name;
-                newDetail.Number = tempSayi;
+                newDetail.Number = nextIndex;
                 selecterTransform.currentLevelPointer.Add(newDetail);
             }
             else
@@ -203,8 +203,8 @@ public class waypointSubs: MonoBehaviour {
     /// </summary>
     public void generateRewards()
     {
-        float temSayi = Random.value;
-        if (temSayi < 0.2f)
+        float rewardChance = Random.value;
+        if (rewardChance < 0.2f)
         {
             float temSayi2 = Random.value;
 
@@ -227,10 +227,10 @@ public class waypointSubs: MonoBehaviour {
         prefabDetail hasPrefabDetail = null;
         // The integer overload excludes the maximum, so this is 1 (Timer, rewardPrefabs[0]) or 2
         // (Damage, rewardPrefabs[1]).
-        int temSayi = Random.Range(1, 3);
+        int rewardType = Random.Range(1, 3);
         string detailName = "Damage";
         Transform tempPrefab = selecterTransform.rewardPrefabs[1];
-        if (temSayi == 1)
+        if (rewardType == 1)
         {
             detailName = "Timer";
             tempPrefab = selecterTransform.rewardPrefabs[0];
@@ -274,30 +274,28 @@ public class waypointSubs: MonoBehaviour {
         
      }
 
-    Transform createPrefab(string name, Transform obj)
+    Transform createPrefab(string rewardName, Transform prefab)
     {
-        Vector3 temLoc = getTemLocation();
+        Vector3 location = getRandomLocation();
 
 
         // The prefab's own rotation is kept, unlike checkpoints.
-        Transform nowTransform = Instantiate(obj, new Vector3(0, 0, 0), obj.rotation) as Transform;
-        nowTransform.transform.name = name;
+        Transform nowTransform = Instantiate(prefab, new Vector3(0, 0, 0), prefab.rotation) as Transform;
+        nowTransform.transform.name = rewardName;
 
         nowTransform.transform.parent = transform;
         // Rewards sit at 1.2, above the checkpoint height of 0.4.
-        temLoc.y = 1.2f;
+        location.y = 1.2f;
 
-        nowTransform.transform.localPosition = temLoc;
+        nowTransform.transform.localPosition = location;
 
         return nowTransform;
 
     }
 
-    prefabDetail findTyper(string abc)
+    prefabDetail findTyper(string typeName)
     {
-        prefabDetail hasPrefabDetail = selecterTransform.rewardList.Find(ni => ni.myType == abc);
-
-        return hasPrefabDetail;
+        return selecterTransform.rewardList.Find(ni => ni.myType == typeName);
     }
 
     /// <summary>
